@@ -1,0 +1,20 @@
+namespace Soldevan.StickWriter.Setup
+{
+	/// <summary>
+	/// 通信モードを指定
+	/// </summary>
+	public enum CmodType : byte
+	{
+		/// <summary>SIO</summary>
+		SIO = 0x01,
+
+		/// <summary>SIOHS</summary>
+		SIOWithHandShake = 0x02,
+
+		/// <summary>UART</summary>
+		UART = 0x03,
+
+		/// <summary>シングルワイヤーUART</summary>
+		SinglewireUART = 0x04
+	}
+}

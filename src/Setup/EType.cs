@@ -1,0 +1,12 @@
+namespace Soldevan.StickWriter.Setup
+{
+	/// <summary>Eタイプを選択できます。</summary>
+	public enum EType : int
+	{
+		/// <summary>タイプ1</summary>
+		TYPE_1 = 1,
+
+		/// <summary>タイプ2</summary>
+		TYPE_2 = 2
+	}
+}
