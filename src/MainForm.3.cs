@@ -1,32 +1,19 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Text;
 using System.Windows.Forms;
 using Soldevan.StickWriter;
-using Soldevan.StickWriter.ExtensionMethod;
-using Soldevan.StickWriter.ExternalFlash.Entity;
-using Soldevan.StickWriter.ExternalFlash.UseCase;
-using Soldevan.StickWriter.ExternalFlashEX.Entity;
-using Soldevan.StickWriter.ExternalFlashEX.UseCase;
-using Soldevan.StickWriter.ExternalFlashTempRev.Entity;
-using Soldevan.StickWriter.ExternalFlashTempRev.UseCase;
-using Soldevan.StickWriter.ExternalFlashTempRev.UseCase.Internal;
 using Soldevan.StickWriter.HexFileManagement;
-using Soldevan.StickWriter.HexFileSelect;
-using Soldevan.StickWriter.Interface.Entity;
-using Soldevan.StickWriter.Logger;
+using Soldevan.StickWriter.HexFileManagement.HexFileConverter;
 using Soldevan.StickWriter.Messaging;
-using Soldevan.StickWriter.Progress;
-using Soldevan.StickWriter.RevisionForm;
 using Soldevan.StickWriter.Setup;
 using Soldevan.StickWriter.SettingFileSelect;
 using Soldevan.StickWriter.StickWriterAccess;
-using Soldevan.StickWriter.UpdateExternalFlash;
-using Soldevan.StickWriter.UpdateFirmware;
-using Soldevan.Utility.OS;
 
 namespace Soldevan.StickWriter
 {
@@ -488,20 +475,20 @@ namespace Soldevan.StickWriter
 			}
 		}
 
-		internal EnumType.ManufactureType GetManufacture()
+		internal Setup.EnumType.ManufactureType GetManufacture()
 		{
 			   // The manufacturer code is bits 8 to 15 of SettingFileVersion. For example, 0x0312
 			   // masks to 0x0300 and shifts to 0x03. A code that is not a defined ManufactureType
 			   // falls back to Calvilor rather than throwing.
 			   byte manufacture = (byte)((defaultSetupInformation.SETFile.SettingFileVersion & 0xFF00) >> 8);
-			   if (Enum.IsDefined(typeof(EnumType.ManufactureType), manufacture))
+			   if (Enum.IsDefined(typeof(Setup.EnumType.ManufactureType), manufacture))
 			   {
-				   EnumType.ManufactureType type = (EnumType.ManufactureType)manufacture;
+				   Setup.EnumType.ManufactureType type = (Setup.EnumType.ManufactureType)manufacture;
 				   return type;
 			   }
 			   else
 			   {
-				   return EnumType.ManufactureType.Calvilor;
+				   return Setup.EnumType.ManufactureType.Calvilor;
 			   }
 		}
 
@@ -534,6 +521,184 @@ namespace Soldevan.StickWriter
 		{
 			return this.defaultSetupInformation.SETFile;
 		}
+
+		#region HEXファイル処理
+
+		/// <summary>
+		/// The hex slot of a menu item or button; their names end in the slot number 1 to 4.
+		/// </summary>
+		private static HexFileSaveSlotNo GetHexFileSlotNo(object sender)
+		{
+			string name = (sender is Control) ? ((Control)sender).Name : ((ToolStripItem)sender).Name;
+			return (HexFileSaveSlotNo)(name[name.Length - 1] - '1');
+		}
+
+		/// <summary>
+		/// Blocks for StickwriterAccess.HexFileDownload: block 0 the file name (ASCII, zero-terminated),
+		/// block 1 the header (byte 0 = 0, bytes 9-12 the image size big-endian, as the upload reads
+		/// it), then the image from address 0 in 512-byte pages, 0xFF where the file has no data.
+		/// Throws FileConvertException for a file that is not a hex file.
+		/// </summary>
+		internal static List<byte[]> GetHexFileDownloadData(string path)
+		{
+			HexFileConvert convert = new HexFileConvert();
+			byte[] data = convert.ConvertHexFileToBinaryData(path);
+			if (convert.MaximumAddress >= 0x800000)
+			{
+				throw new FileConvertException(StickWriterMessageResources.FileConverterMaxSizeOverError);
+			}
+			byte[] image = new byte[convert.MaximumAddress + 1];
+			BinaryDataManager.Fill(image, 0xFF);
+			int pos = 0;
+			foreach (KeyValuePair<uint, uint> block in convert.MemoryAddressList)
+			{
+				int length = (int)(block.Value - block.Key + 1);
+				Array.Copy(data, pos, image, block.Key, length);
+				pos += length;
+			}
+
+			List<byte[]> blocks = new List<byte[]>();
+			byte[] name = Encoding.ASCII.GetBytes(Path.GetFileName(path));
+			blocks.Add(new byte[512]);
+			Array.Copy(name, blocks[0], Math.Min(name.Length, 511));
+			byte[] size = BitConverter.GetBytes(image.Length);
+			Array.Reverse(size);
+			blocks.Add(new byte[512]);
+			Array.Copy(size, 0, blocks[1], 9, size.Length);
+			for (int i = 0; i < image.Length; i += 512)
+			{
+				byte[] page = new byte[512];
+				Array.Copy(image, i, page, 0, page.Length);
+				blocks.Add(page);
+			}
+			return blocks;
+		}
+
+		/// <summary>
+		/// The image as Motorola S-records (S3), from the blocks a hex upload returns: the name and
+		/// header blocks are dropped and the rest is the image from address 0.
+		/// </summary>
+		internal static string GetHexFileUploadText(List<byte[]> receiveData)
+		{
+			List<byte> image = new List<byte>();
+			for (int i = 2; i < receiveData.Count; i++)
+			{
+				image.AddRange(receiveData[i]);
+			}
+			string text = "";
+			SrecordEncoder.Instance.ConvertBinaryDataToSMotorolaRecord(new uint[0], image.ToArray(), MotorolaHexFormatTypes.S_MOTOROLA_FORMAT_32, ref text);
+			return text;
+		}
+
+		private void HexFileDownloadClick(object sender, EventArgs e)
+		{
+			DisplayClear();
+			this.openFileDialog.FileName = "";
+			this.openFileDialog.Title = HexFileDownloadMenuItem.Text;
+			this.openFileDialog.Filter = StickWriterMessageResources.FilterHexFile;
+
+			if (DialogResult.OK != this.openFileDialog.ShowDialog())
+			{
+				return;
+			}
+
+			List<byte[]> hexFileData;
+			try
+			{
+				hexFileData = GetHexFileDownloadData(this.openFileDialog.FileName);
+			}
+			catch (FileConvertException ex)
+			{
+				MessageBox.Show(ex.Message, StickWriterMessageResources.MessageBoxTitleError, MessageBoxButtons.OK, MessageBoxIcon.Error);
+				return;
+			}
+
+			// StickwriterAccess re-reads the slot information and enables the buttons when done.
+			ButtonEnable(false);
+			StickwriterAccess.Instance.HexFileDownload(GetHexFileSlotNo(sender), hexFileData);
+		}
+
+		private void HexFileUploadClick(object sender, EventArgs e)
+		{
+			DisplayClear();
+			this.saveFileDialog.FileName = "";
+			this.saveFileDialog.DefaultExt = "s";
+			this.saveFileDialog.Title = HexFileUploadMenuItem.Text;
+			this.saveFileDialog.Filter = StickWriterMessageResources.FilterSRecord2;
+
+			if (DialogResult.OK == this.saveFileDialog.ShowDialog() && CheckDialogInputFileName(this.saveFileDialog))
+			{
+				// An empty slot is answered with HexFileNotFound, which the completion shows.
+				ButtonEnable(false);
+				StickwriterAccess.Instance.HexFileUpload((int)GetHexFileSlotNo(sender), new CallBack(hexFileUploadPageCallback));
+			}
+		}
+
+		/// <summary>
+		/// Saves an uploaded hex slot to the file chosen in saveFileDialog. Runs on the worker thread;
+		/// called with null data after a failure that has already been shown.
+		/// </summary>
+		internal void hexFileUploadPageCallback(StickwriterResult result, List<byte[]> receiveData)
+		{
+			if (result == StickwriterResult.NormalEnd && receiveData != null)
+			{
+				File.WriteAllText(this.saveFileDialog.FileName, GetHexFileUploadText(receiveData));
+			}
+		}
+
+		private void HexFileEraseClick(object sender, EventArgs e)
+		{
+			DisplayClear();
+			// HexFileManager records the slot as empty, which clears its boxes.
+			HexFileManager.Instance.EraseHexFile(GetHexFileSlotNo(sender));
+		}
+
+		private void HexChecksumMenuItem_Click(object sender, EventArgs e)
+		{
+			DisplayClear();
+			// The slot is the one the default setting file programs, so a setting file must be loaded.
+			if (defaultSetupInformation == null)
+			{
+				return;
+			}
+
+			ButtonEnable(false);
+			BackgroundWorker bgWorker = new BackgroundWorker();
+			bgWorker.DoWork += new DoWorkEventHandler(StickwriterAccess.Instance.GetHexFileChecksum);
+			bgWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(HexChecksumCompleted);
+			bgWorker.RunWorkerAsync(defaultSetupInformation.SETFile.GetProgramFlashUseHexFileSlotNo());
+		}
+
+		private void HexChecksumCompleted(object sender, RunWorkerCompletedEventArgs e)
+		{
+			// GetHexFileChecksum shows its own errors; null means the slot could not be read.
+			HexFileChecksumValue checksum = (HexFileChecksumValue)e.Result;
+			if (checksum != null)
+			{
+				TraceLog.Instance.AddForce("Program flash : " + checksum.ProgramChecksum);
+				TraceLog.Instance.AddForce("Data flash : " + checksum.DataChecksum);
+				TraceLog.Instance.AddForce("Boot flash : " + checksum.UserBootChecksum);
+				TraceLog.Instance.AddForce("HEX file sum : " + checksum.Value.ToString("X8"));
+				TraceLog.Instance.AddForce("HEX file CRC 1MB : " + checksum.Crc1Mbyte);
+				TraceLog.Instance.AddForce("HEX file CRC 2MB : " + checksum.Crc2Mbyte);
+			}
+			ButtonEnable(true);
+		}
+
+		private void ParameterFileDownloadMenuItemClick(object sender, EventArgs e)
+		{
+			DisplayClear();
+			this.openFileDialog.FileName = "";
+			this.openFileDialog.Title = PrmFileDownloadMenuItem.Text;
+			this.openFileDialog.Filter = StickWriterMessageResources.FilterPrmFile;
+
+			if (DialogResult.OK == this.openFileDialog.ShowDialog())
+			{
+				ParameterFileDownLoad(this.openFileDialog.FileName);
+			}
+		}
+
+		#endregion
 
 		#region Windows Form Designer generated code
 

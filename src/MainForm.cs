@@ -9,19 +9,16 @@ using System.Text;
 using System.Windows.Forms;
 using System.ComponentModel;
 
-using DataClass;
 
 
-using Soldevan.Common;
-using Soldevan.Common.XML;
 
 using Soldevan.StickWriter.Setup;
 using Soldevan.StickWriter.Messaging;
 using Soldevan.StickWriter.SettingFileSelect;
 using Soldevan.StickWriter.StickWriterAccess;
 using Soldevan.StickWriter.IO;
-using Soldevan.StickWriter.Projects;
 using Soldevan.StickWriter.Setup.Renesas;
+using Soldevan.StickWriter.HexFileManagement;
 
 namespace Soldevan.StickWriter
 {
@@ -30,6 +27,396 @@ namespace Soldevan.StickWriter
 	/// </summary>
 	public partial class MainForm : System.Windows.Forms.Form
 	{
+		#region コントロール名
+		// Control names; each is also the MainForm.resx key prefix of its control.
+		private const string NHexFileDownload = "HexFileDownloadMenuItem";
+		private const string NHexFileUpload = "HexFileUploadMenuItem";
+		private const string NHexFileDelete = "HexFileDeleteMenuItem";
+		private const string NHexChecksum = "HexChecksumMenuItem";
+		private const string NPrmDownLoad = "PrmFileDownloadMenuItem";
+		private const string NSetFileDownload = "SetFileDownloadMenuItem";
+		private const string NSetFileUpload = "SetFileUploadMenuItem";
+		private const string NSetFileDelete = "SetFileDeleteMenuItem";
+		private const string NExitMenu = "ExitMenuItem";
+		private const string NLicense = "LicenseCodeMenuItem";
+		private const string NLog = "LogMenuItem";
+		private const string NOption = "OptionMenuItem";
+		private const string MSecureMode = "secureModeMenuItem";
+		private const string NFirmwareUpdate = "FirmwareUpdateMenuItem";
+		private const string NBlankCheck = "BlankCheckMenuItem";
+		private const string NErase = "EraseMenuItem";
+		private const string NProgram = "ProgramMenuItem";
+		private const string NVerify = "VerifyMenuItem";
+		private const string NEpv = "EpvMenuItem";
+		private const string NSerialEpv = "SerialEpvMenuItem";
+		private const string NRead = "ReadMenuItem";
+		private const string NSecurity = "SecurityMenuItem";
+		private const string NDeviceChecksum = "DeviceChecksumMenuItem";
+		private const string NSignature = "SignatureMenuItem";
+		private const string NSetup = "SetupMenuItem";
+		private const string NAbout = "AboutMenuItem";
+		private const string NSetUpButton = "SetUpButton";
+		private const string NBlankCheckButton = "BlankCheckButton";
+		private const string NEraseButton = "EraseButton";
+		private const string NProgramButton = "ProgramButton";
+		private const string NVerifyButton = "VerifyButton";
+		private const string NEpvButton = "EpvButton";
+		private const string NSecurityButton = "SecurityButton";
+		private const string NChecksumButton = "ChecksumButton";
+		#endregion
+
+		/// <summary>Options file, next to the program.</summary>
+		private const string OPTION_FILE_NAME = "StickWriterOption.xml";
+
+		/// <summary>The main window.</summary>
+		private static MainForm instance;
+
+		/// <summary>Setup (setting and parameter file) of the StickWriter's default setting file; null without one.</summary>
+		private SetupInfo defaultSetupInformation;
+
+		/// <summary>Set while an overwritten parameter file may require the default setup to be reloaded.</summary>
+		private bool g_SetupUpdateFlg;
+
+		/// <summary>Number of the overwritten parameter file.</summary>
+		private uint addtion_pno;
+
+		/// <summary>Options.</summary>
+		private OptionObject m_option;
+
+		/// <summary>
+		/// The single main window. The device layer subscribes to its handlers.
+		/// </summary>
+		public static MainForm Instance
+		{
+			get
+			{
+				if (instance == null)
+				{
+					instance = new MainForm();
+				}
+				return instance;
+			}
+		}
+
+		/// <summary>
+		/// Builds the window, loads the options and joins the trace and the hex slot information
+		/// to their boxes. The StickWriter is read when the window loads.
+		/// </summary>
+		public MainForm()
+		{
+			instance = this;
+			InitializeComponent();
+
+			m_option = new OptionObject();
+			loadOption( OptionFilePath );
+
+			TraceLog.Instance.Enabled = traceCheckBox.Checked;
+			traceCheckBox.CheckedChanged += new EventHandler( TraceEnabledChanged );
+			TraceLog.Instance.TraceTextBoxChangedEvent += new TraceTextBoxChanged( TraceTextBoxChangedHandler );
+
+			HexFileManager.Instance.HexFileNameChanged += new TextBoxChange( HexFileNameChangedHandler );
+			HexFileManager.Instance.HexFileInformationChanged += new HexFileInformationChangedEventHandler( HexFileInformationChangedHandler );
+		}
+
+		private static string OptionFilePath
+		{
+			get
+			{
+				return Path.Combine( Application.StartupPath, OPTION_FILE_NAME );
+			}
+		}
+
+		protected override void OnLoad( EventArgs e )
+		{
+			base.OnLoad( e );
+			StickwriterStartup();
+		}
+
+		/// <summary>
+		/// On closing the StickWriter gets its end command and the options are saved.
+		/// </summary>
+		protected override void OnFormClosed( FormClosedEventArgs e )
+		{
+			saveOption( OptionFilePath );
+			StickwriterAccess.Instance.SendEndCommand();
+			Ftdi.Close();
+			base.OnFormClosed( e );
+		}
+
+		/// <summary>
+		/// オプションファイルを保存する
+		/// </summary>
+		/// <param name="filename">ファイル名</param>
+		private void saveOption( string filename )
+		{
+			System.Xml.Serialization.XmlSerializer serializer =
+				new System.Xml.Serialization.XmlSerializer( typeof( OptionObject ) );
+			using ( FileStream fs = new FileStream( filename, FileMode.Create ) )
+			{
+				serializer.Serialize( fs, m_option );
+			}
+		}
+
+		/// <summary>
+		/// Reads the StickWriter's startup data (device state, default setting file, hex slots) on
+		/// a worker and shows it; the buttons are off meanwhile. Run at start and after every job
+		/// that changes the device's files.
+		/// </summary>
+		private void StickwriterStartup()
+		{
+			ButtonEnable( false );
+
+			BackgroundWorker bgWorker = new BackgroundWorker();
+			bgWorker.DoWork += new DoWorkEventHandler( StickwriterAccess.Instance.GetStartUpData );
+			bgWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler( StickwriterStartupCompleted );
+			bgWorker.RunWorkerAsync();
+		}
+
+		private void StickwriterStartupCompleted( object sender, RunWorkerCompletedEventArgs e )
+		{
+			// The result is null when GetStartUpData has already shown its error and asked the
+			// application to exit; any result but NormalEnd ends the application as well.
+			if ( ( e.Result == null ) || ( (StickwriterResult)e.Result != StickwriterResult.NormalEnd ) )
+			{
+				Application.Exit();
+				return;
+			}
+
+			UpdateConfigArea( "view" );
+			ButtonEnable( true );
+		}
+
+		/// <summary>
+		/// Turns the menus and buttons off, or on. On, the device commands follow what the default
+		/// setting file allows and are off without one.
+		/// </summary>
+		internal void ButtonEnable( bool enable )
+		{
+			menuStrip.Enabled = enable;
+			toolStrip1.Enabled = enable;
+			DownloadButton1.Enabled = enable;
+			DownloadButton2.Enabled = enable;
+			DownloadButton3.Enabled = enable;
+			DownloadButton4.Enabled = enable;
+
+			if ( !enable )
+			{
+				return;
+			}
+
+			SETFile setFile = ( defaultSetupInformation == null ) ? null : defaultSetupInformation.SETFile;
+			bool blank = ( setFile != null ) && setFile.IsBlankDevice();
+			bool erase = ( setFile != null );
+			bool program = ( setFile != null ) && setFile.IsProgramDevice();
+			bool verify = ( setFile != null ) && setFile.IsVerifiableDevice();
+			bool epv = program && verify;
+			bool read = ( setFile != null ) && setFile.IsReadableDevice();
+			bool security = ( setFile != null ) && setFile.IsSecurableDevice();
+			bool checksum = ( setFile != null ) && setFile.IsCheckSumDevice();
+			bool signature = ( setFile != null ) && setFile.IsSignatureDevice();
+
+			BlankCheckMenuItem.Enabled = blank;
+			BlankCheckButton.Enabled = blank;
+			EraseMenuItem.Enabled = erase;
+			EraseButton.Enabled = erase;
+			ProgramMenuItem.Enabled = program;
+			ProgramButton.Enabled = program;
+			VerifyMenuItem.Enabled = verify;
+			VerifyButton.Enabled = verify;
+			EpvMenuItem.Enabled = epv;
+			EpvButton.Enabled = epv;
+			SerialEpvMenuItem.Enabled = epv;
+			ReadMenuItem.Enabled = read;
+			SecurityMenuItem.Enabled = security;
+			SecurityButton.Enabled = security;
+			DeviceChecksumMenuItem.Enabled = checksum;
+			ChecksumButton.Enabled = checksum;
+			SignatureMenuItem.Enabled = signature;
+			secureModeMenuItem.Enabled = ( setFile != null );
+			HexChecksumMenuItem.Enabled = ( setFile != null );
+		}
+
+		/// <summary>
+		/// Shows a progress message.
+		/// </summary>
+		private void ProgressMessageChange( string message )
+		{
+			progressJobNameTextBox.Text = message;
+		}
+
+		/// <summary>
+		/// Shows the progress in percent.
+		/// </summary>
+		private void ProgressBarChange( int value )
+		{
+			progressBar.Value = value;
+		}
+
+		/// <summary>
+		/// Progress message of the device layer (the message is the sender); raised on workers.
+		/// </summary>
+		internal void ProgressMessageChangeHandler( object sender, EventArgs e )
+		{
+			if ( this.InvokeRequired )
+			{
+				this.BeginInvoke( new ProgressMessageChanged( ProgressMessageChangeHandler ), sender, e );
+				return;
+			}
+			ProgressMessageChange( (string)sender );
+		}
+
+		/// <summary>
+		/// Progress in percent of the device layer (the int percentage is the sender); raised on workers.
+		/// </summary>
+		internal void ProgressBarChangedHandler( object sender, EventArgs e )
+		{
+			if ( this.InvokeRequired )
+			{
+				this.BeginInvoke( new ProgressBarChanged( ProgressBarChangedHandler ), sender, e );
+				return;
+			}
+			ProgressBarChange( (int)sender );
+		}
+
+		/// <summary>
+		/// The default setting file changed (the SetupInfo is the sender, null without a default
+		/// setting file); raised on workers, which wait until it is shown.
+		/// </summary>
+		internal void DefaultSettingFileInformationChangedHandler( object sender, EventArgs e )
+		{
+			if ( this.InvokeRequired )
+			{
+				this.Invoke( new DefaultSettingFileInformationChanged( DefaultSettingFileInformationChangedHandler ), sender, e );
+				return;
+			}
+			defaultSetupInformation = sender as SetupInfo;
+			UpdateConfigArea( "view" );
+		}
+
+		/// <summary>
+		/// Shows the default setting file's setup and the hex slots.
+		/// </summary>
+		/// <param name="mode">"view"</param>
+		internal void UpdateConfigArea( string mode )
+		{
+			SETFile setFile = ( defaultSetupInformation == null ) ? null : defaultSetupInformation.SETFile;
+
+			if ( setFile == null )
+			{
+				SettingFileNameTextBox.Text = "";
+				ParameterFileNameTextBox.Text = "";
+				TargetDeviceTextBox.Text = "";
+				SupplyVoltageTextBox.Text = "";
+				SupplyOscillatorTextBox.Text = "";
+				CommunicationTextBox.Text = "";
+				CommunicationSpeedTextBox.Text = "";
+				OperationModeTextBox.Text = "";
+				useHexFileSlotProgramFlashTextBox.Text = "";
+				useHexFileSlotDataFlashTextBox.Text = "";
+				useHexFileSlotUserFlashTextBox.Text = "";
+				textBoxConfiguration.Text = "";
+			}
+			else
+			{
+				SettingFileNameTextBox.Text = setFile.SfName;
+				ParameterFileNameTextBox.Text = setFile.PfName;
+				TargetDeviceTextBox.Text = defaultSetupInformation.PRMFile.GetDeviceName( setFile.SigNo );
+				SupplyVoltageTextBox.Text = new VolTageTypeConverter( typeof( VolTageType ) ).ConvertToString( setFile.Vdd );
+				SupplyOscillatorTextBox.Text = setFile.GetSupplyOscillatorString();
+				CommunicationTextBox.Text = setFile.GetModeString();
+				CommunicationSpeedTextBox.Text = setFile.GetCommunicationSpeed();
+				OperationModeTextBox.Text = setFile.GetOperationModeString();
+				useHexFileSlotProgramFlashTextBox.Text = setFile.GetProgramFlashUseHexFileSlotString();
+				useHexFileSlotDataFlashTextBox.Text = setFile.GetDataFlashUseHexFileSlotString();
+				useHexFileSlotUserFlashTextBox.Text = setFile.GetUserFlashUseHexFileSlotString();
+				textBoxConfiguration.Text = Enum.GetName( typeof( StandAloneModeType ), setFile.GetStandAloneMode() );
+			}
+
+			ShowHexFileInformation( HexFileSaveSlotNo.Slot1 );
+			ShowHexFileInformation( HexFileSaveSlotNo.Slot2 );
+			ShowHexFileInformation( HexFileSaveSlotNo.Slot3 );
+			ShowHexFileInformation( HexFileSaveSlotNo.Slot4 );
+		}
+
+		/// <summary>
+		/// Shows what HexFileManager holds for a hex slot in the slot's boxes.
+		/// </summary>
+		private void ShowHexFileInformation( HexFileSaveSlotNo slotNo )
+		{
+			TextBox[] nameBoxes = { HexFileNameTextBox1, HexFileNameTextBox2, HexFileNameTextBox3, HexFileNameTextBox4 };
+			TextBox[] dateBoxes = { HexFileDateTextBox1, HexFileDateTextBox2, HexFileDateTextBox3, HexFileDateTextBox4 };
+			TextBox[] sizeBoxes = { HexFileCrcTextBox1, HexFileCrcTextBox2, HexFileCrcTextBox3, HexFileCrcTextBox4 };
+			int index = (int)slotNo;
+
+			DateTime? recordedDate = HexFileManager.Instance.GetRecordedDate( slotNo );
+			nameBoxes[index].Text = HexFileManager.Instance.GetFileName( slotNo );
+			if ( recordedDate.HasValue )
+			{
+				dateBoxes[index].Text = recordedDate.Value.ToString( "yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture );
+				sizeBoxes[index].Text = HexFileManager.Instance.GetFileSize( slotNo ).ToString( "#,##0", CultureInfo.InvariantCulture ) + " byte";
+			}
+			else
+			{
+				dateBoxes[index].Text = "";
+				sizeBoxes[index].Text = "";
+			}
+		}
+
+		/// <summary>
+		/// A hex slot's file name changed (slot index, file name); raised on workers too.
+		/// </summary>
+		private void HexFileNameChangedHandler( int no, string filename )
+		{
+			if ( this.InvokeRequired )
+			{
+				this.BeginInvoke( new TextBoxChange( HexFileNameChangedHandler ), no, filename );
+				return;
+			}
+			TextBox[] nameBoxes = { HexFileNameTextBox1, HexFileNameTextBox2, HexFileNameTextBox3, HexFileNameTextBox4 };
+			nameBoxes[no].Text = filename;
+		}
+
+		/// <summary>
+		/// A hex slot's information changed (the slot is the sender); raised on workers too.
+		/// </summary>
+		private void HexFileInformationChangedHandler( object sender, EventArgs e )
+		{
+			if ( this.InvokeRequired )
+			{
+				this.BeginInvoke( new HexFileInformationChangedEventHandler( HexFileInformationChangedHandler ), sender, e );
+				return;
+			}
+			ShowHexFileInformation( (HexFileSaveSlotNo)sender );
+		}
+
+		/// <summary>
+		/// The trace follows the trace check box.
+		/// </summary>
+		private void TraceEnabledChanged( object sender, EventArgs e )
+		{
+			TraceLog.Instance.Enabled = traceCheckBox.Checked;
+		}
+
+		/// <summary>
+		/// A trace line to add (the line is the sender), or a clear (null); raised on workers too.
+		/// </summary>
+		private void TraceTextBoxChangedHandler( object sender, EventArgs e )
+		{
+			if ( this.InvokeRequired )
+			{
+				this.BeginInvoke( new TraceTextBoxChanged( TraceTextBoxChangedHandler ), sender, e );
+				return;
+			}
+			if ( sender == null )
+			{
+				traceTextBox.Clear();
+			}
+			else
+			{
+				traceTextBox.AppendText( (string)sender + Environment.NewLine );
+			}
+		}
+
 		/// <summary>
 		/// Checks a parameter file (exact 16 KiB size, format version byte, CRC), asks for
 		/// confirmation according to how the file would be registered, then sends it to the device

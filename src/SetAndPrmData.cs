@@ -11,17 +11,17 @@ namespace Soldevan.StickWriter
         private static Byte[] settingFile;
         private static Byte[] parameterFile;
 
-        public static EnumType.ManufactureType GetManufacture()
+        public static Setup.EnumType.ManufactureType GetManufacture()
         {
             // Byte 1 of the parameter file selects the manufacturer type; the array must hold at
             // least two bytes.
-            EnumType.ManufactureType DecideType = (EnumType.ManufactureType)ParameterFile[1];
+            Setup.EnumType.ManufactureType DecideType = (Setup.EnumType.ManufactureType)ParameterFile[1];
             //added for RenesasRL78s-MCU Generic Boot Mode 2
-            if ((DecideType == EnumType.ManufactureType.RenesasGenericBoot) &&
+            if ((DecideType == Setup.EnumType.ManufactureType.RenesasGenericBoot) &&
                 (ParameterFile[0] == 0x02))
             {
                 // Byte 0 equal to 2 with the generic boot type selects the mode 2 variant instead.
-                DecideType = EnumType.ManufactureType.RenesasGenericBootMode2;
+                DecideType = Setup.EnumType.ManufactureType.RenesasGenericBootMode2;
             }
 
             return DecideType;

@@ -5,6 +5,9 @@ namespace Soldevan.StickWriter.Setup
 	/// </summary>
 	public enum CmodType : byte
 	{
+		/// <summary>未設定(500000bps)</summary>
+		BitRate_500000 = 0x00,
+
 		/// <summary>SIO</summary>
 		SIO = 0x01,
 

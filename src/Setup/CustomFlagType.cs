@@ -16,6 +16,9 @@ namespace Soldevan.StickWriter.Setup
 			
 			/// <summary>LowKcgModeで多重化あり</summary>
 			MultipleFix = 0x04,
+
+			/// <summary>IDコードチェック</summary>
+			IDCodeCheck = 0x08,
 		}
 		
 		/// <summary>

@@ -4,9 +4,6 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Soldevan.StickWriter.Setup;
-using Soldevan.StickWriter.Setup.Invoker;
-using Soldevan.StickWriter.Interface;
-using Soldevan.StickWriter.Communication;
 using Soldevan.StickWriter.HexFileManagement;
 using Soldevan.StickWriter.ComponentModel;
 
@@ -2334,7 +2331,7 @@ namespace Soldevan.StickWriter.Setup
     /// <summary>
     /// 動作範囲のタイプコンバーター
     /// </summary>
-    public class OperationAreaTypeConverter : LocalizedEnumConverterBase
+    public class OperationAreaConverter : LocalizedEnumConverterBase
     {
         #region コンストラクタ
 
@@ -2342,7 +2339,7 @@ namespace Soldevan.StickWriter.Setup
         /// コンストラクタ
         /// </summary>
         /// <param name="type">コンバータの種類</param>
-        public OperationAreaTypeConverter(Type type)
+        public OperationAreaConverter(Type type)
             : base(type)
         {
         }

@@ -5,23 +5,23 @@ namespace Soldevan.StickWriter.Setup
 	using Soldevan.StickWriter.ComponentModel;
 
 	/// <summary>
-	/// <see cref="HexFileSlotType"/>用の型コンバータ
+	/// <see cref="HexFileManagement.HexFileSaveSlotNo"/> / <see cref="HexFileManagement.HexFileSaveSlotNoCALVILOR"/>用の型コンバータ
 	/// </summary>
 	/// <remarks>
 	/// <para>
-	/// <see cref="EnumType.HexFileSlotType"/> をサポートするコンバータ。
+	/// HEXファイルスロットの Enum をサポートするコンバータ。
 	/// Enum定数に <see cref="EditorBrowsableAttribute"/> を付与して編集ウィンドウ上の
 	/// 表示をコントロールする。
 	/// </para>
 	/// </remarks>
-	public class HexFileSlotTypeConverter : LocalizedEnumConverterBase
+	public class HexFileSaveSlotNoConverter : LocalizedEnumConverterBase
 	{
 
 		/// <summary>
 		/// コンストラクタ。
 		/// </summary>
 		/// <param name="type">変換する Enum の型</param>
-		public HexFileSlotTypeConverter(Type type) : base(type)
+		public HexFileSaveSlotNoConverter(Type type) : base(type)
 		{
 		}
 	}

@@ -5,8 +5,6 @@ namespace Soldevan.StickWriter.Setup
 	using System.Windows.Forms;
 	
 	using Soldevan.StickWriter.ComponentModel;
-    using Soldevan.StickWriter.Utility;
-	using Soldevan.StickWriter.Utility.RomAccess;
 	using Soldevan.StickWriter.Messaging;
 
 	/// <summary>

@@ -3,7 +3,6 @@ namespace Soldevan.StickWriter.Setup
 	using System;
 
 	using Soldevan.StickWriter.ComponentModel;
-	using Soldevan.StickWriter.Utility;
 	
 	/// <summary>
 	///  オプションバイトクラス

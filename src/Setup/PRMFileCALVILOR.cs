@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
-using Soldevan.CommonUtility;
 using Soldevan.StickWriter.Setup.EnumType;
 
 namespace Soldevan.StickWriter.Setup

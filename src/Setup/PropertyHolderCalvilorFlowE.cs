@@ -10,10 +10,6 @@ namespace Soldevan.StickWriter.Setup
     using Soldevan.StickWriter.ComponentModel;    
     using Soldevan.StickWriter.HexFileManagement;
     using Soldevan.StickWriter.Messaging;   
-    using Soldevan.StickWriter.Property;
-    using Soldevan.StickWriter.Setup.CustomConverter;
-    using Soldevan.StickWriter.Property.PropertyTypeConverter;
-    using Soldevan.StickWriter.Setup.PropertyConverter;
 
     /// <summary>
     /// Per-family settings shown in the property grid. SetPropertyData loads them, and ToByteArray
@@ -206,9 +202,9 @@ namespace Soldevan.StickWriter.Setup
                 int commModePos = this.settingFile.CMMNO;
                 byte cmod = this.parameterFile.CommunicationModeSetting[commModePos].CMOD;
 
-                // I2C and BSI1 are driven by a serial clock and are listed from the SCK range.
+                // SIO and SIO with handshake are driven by a serial clock and are listed from the SCK range.
                 // Every other mode uses a UART baud rate.
-                if (cmod == (byte)CmodType.I2C || cmod == (byte)CmodType.BSI1)
+                if (cmod == (byte)CmodType.SIO || cmod == (byte)CmodType.SIOWithHandShake)
                 {
                     // Set information.
                     this.sckInformation.MinSpped = this.parameterFile.SckMin;
@@ -564,8 +560,8 @@ namespace Soldevan.StickWriter.Setup
             }
 
             cmod = this.parameterFile.CommunicationModeSetting[commModePos].CMOD;
-            if (cmod == (byte)CmodType.I2C ||
-                cmod == (byte)CmodType.BSI1)
+            if (cmod == (byte)CmodType.SIO ||
+                cmod == (byte)CmodType.SIOWithHandShake)
             {
                 try
                 {
@@ -1032,13 +1028,13 @@ namespace Soldevan.StickWriter.Setup
             {
                 #region Contest judgment of setting voltage output selection
 
-                if (this.parameterFile.VddMax == (byte)ParameterFileSuppryVoltageMax.Max5)
+                if (this.parameterFile.VddMax == (byte)VolTageType.Output5V)
                 {
                     ret.Add(VolTageType.OutputTarget);
                     ret.Add(VolTageType.Output33V);
                     ret.Add(VolTageType.Output5V);
                 }
-                else if (this.parameterFile.VddMax == (byte)ParameterFileSuppryVoltageMax.Max3_3)
+                else if (this.parameterFile.VddMax == (byte)VolTageType.Output33V)
                 {
                     ret.Add(VolTageType.OutputTarget);
                     ret.Add(VolTageType.Output33V);
@@ -1425,8 +1421,8 @@ namespace Soldevan.StickWriter.Setup
             }
             // Sck & Bps
             //Modified For Bug :14492
-            if ((this.parameterFile.CommunicationModeSetting[this.settingFile.CMMNO].CMOD == (byte)CmodType.I2C) ||
-                    (this.parameterFile.CommunicationModeSetting[this.settingFile.CMMNO].CMOD == (byte)CmodType.BSI1))
+            if ((this.parameterFile.CommunicationModeSetting[this.settingFile.CMMNO].CMOD == (byte)CmodType.SIO) ||
+                    (this.parameterFile.CommunicationModeSetting[this.settingFile.CMMNO].CMOD == (byte)CmodType.SIOWithHandShake))
             {
                 this.settingFile.Sck = (uint)(this.sckInformation.ConvertTo(this.speed));
                 this.settingFile.Bps = this.parameterFile.BpsDef;
@@ -1861,7 +1857,7 @@ namespace Soldevan.StickWriter.Setup
         /// </summary>
         private void fsBlock_DisplayAddressChanged(object sender, DisplayFormatChangedEventArgs e)
         {
-            if (e.DisplayAddress == AddressModeType.Block)
+            if (e.DisplayAddress == ShowAddressType.Block)
             {
                 int tmpStartPos;
                 int tmpEndPos;

@@ -1795,7 +1795,7 @@ namespace Soldevan.StickWriter.Setup {
                 settingFile.FlashShieldWindowEndBlock = (ushort)(this.FlashShieldWindowFSBlock.GetEndBlockCollection(1)).IndexOf(this.FlashShieldWindowFSBlock.End);
             }
 
-            // OutsideDisable is stored as false and OutsideEnable as true. Loading maps them back
+            // OutsideDisable is stored as false and InsideDisable as true. Loading maps them back
             // the same way, so a round trip keeps the choice.
             settingFile.FlashShiedlWindowOutsideRangeDisable = (this.FlashShieldWindowOutsideRangeDisable == OutsideDisableEnable.OutsideDisable) ? false : true;
             settingFile.FlashShieldWindowRewriteProhibited = (FlashShieldWindowRewriteProhibited == EnableStateMode.Enable) ? true : false;
@@ -1929,8 +1929,8 @@ namespace Soldevan.StickWriter.Setup {
                 // The block is built next, and its read-only state, and that of the two other
                 // window properties, is then set explicitly from the file value.
                 this.FlashShieldWindowEnable = ((settingFile.FlashShieldWindowEnable)) ? EnableStateMode.Enable : EnableStateMode.Disable;
-                this.FlashShieldWindowFSBlock = new FSBlock(parameterFile, settingFile, FSBlock.TargetType.FLASH_SHIELD_WINDOW);
-                this.FlashShieldWindowOutsideRangeDisable = (settingFile.FlashShiedlWindowOutsideRangeDisable == true) ? OutsideDisableEnable.OutsideEnable : OutsideDisableEnable.OutsideDisable;
+                this.FlashShieldWindowFSBlock = new FSBlock(parameterFile, settingFile, FSBlock.TargetType.AccessWindow);
+                this.FlashShieldWindowOutsideRangeDisable = (settingFile.FlashShiedlWindowOutsideRangeDisable == true) ? OutsideDisableEnable.InsideDisable : OutsideDisableEnable.OutsideDisable;
                 this.FlashShieldWindowRewriteProhibited = (settingFile.FlashShieldWindowRewriteProhibited == true) ? EnableStateMode.Enable : EnableStateMode.Disable;
 
                 this.FlashShieldWindowFSBlock.SetReadonly((settingFile.FlashShieldWindowEnable == true) ? false : true);
@@ -1954,7 +1954,7 @@ namespace Soldevan.StickWriter.Setup {
                 // Same pattern as the shield window: the setter may find no block or the old one,
                 // so the read-only state is set again after the new block is built.
                 this.FlashReadProtectionEnable = ((settingFile.FlashReadProtectionEnable)) ? EnableStateMode.Enable : EnableStateMode.Disable;
-                this.FlashReadProtectionFSBlock = new FSBlock(parameterFile, settingFile, FSBlock.TargetType.FLASH_READ_PROTECTION);
+                this.FlashReadProtectionFSBlock = new FSBlock(parameterFile, settingFile, FSBlock.TargetType.FlashReadProtection);
                 this.FlashReadProtectionRewriteProhibited = (settingFile.FlashReadProtectionRewriteProhibited == true) ? EnableStateMode.Enable : EnableStateMode.Disable;
 
                 this.FlashReadProtectionFSBlock.SetReadonly((settingFile.FlashReadProtectionEnable == true) ? false : true);

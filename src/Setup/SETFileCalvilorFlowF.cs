@@ -1578,8 +1578,8 @@ namespace Soldevan.StickWriter.Setup
 				this.multi = this.paramData.Multi[0];
 				this.vdd = this.paramData.VddDef;
 
-				// ClkMod takes VddMax only in Vdd mode; in every other mode it is 0.
-				if (this.vdd == VolTageType.Vdd)
+				// ClkMod takes VddMax only when the target supplies Vdd; in every other mode it is 0.
+				if (this.vdd == VolTageType.OutputTarget)
 				{
 					this.clkMod = this.paramData.VddMax;
 				}

@@ -6,6 +6,9 @@ namespace Soldevan.StickWriter.Setup
 	public enum SecurityFlagSettingCalvilorNewFlow : byte
 	{
 		
+		/// <summary>設定なし</summary>
+		ZeroSetup = 0x00,
+
 		/// <summary>ブートブロックイレース禁止</summary>
 		BootBlockDisabled = 1 << 1,
 		

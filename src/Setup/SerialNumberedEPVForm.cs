@@ -183,7 +183,7 @@ namespace Soldevan.StickWriter.Setup
             }
 
             // 入力されたデータがデフォルト設定ファイルで設定したプログラム/データエリアの範囲内かチェック
-            if ((int)SetupInfoFactroty.Instance.ManufactureType == (int)ManufactureType.CALVILOR)
+            if ((int)SetupInfoFactroty.Instance.ManufactureType == (int)ManufactureType.Calvilor)
             {
                 if (SetupInfoFactroty.Instance.FlowType == FlowType.FlowE)
                 {

@@ -518,7 +518,7 @@ namespace Soldevan.StickWriter.Setup
                 return;
             }
 
-            if ((byte)SetupInfoFactroty.Instance.ManufactureType == (byte)EnumType.ManufactureType.NEC)
+            if ((byte)SetupInfoFactroty.Instance.ManufactureType == (byte)EnumType.ManufactureType.Calvilor)
             {
                 if (SetupInfoFactroty.Instance.FlowType == FlowType.FlowE)
                 {
@@ -575,7 +575,7 @@ namespace Soldevan.StickWriter.Setup
             // FlowF is excluded because OnTargetCheck handles only CALVILOR holders and, in its else
             // branch, casts to PropertyHolderCalvilorFlowE. A FlowF holder reaching it would fail
             // that cast.
-            if ((byte)SetupInfoFactroty.Instance.ManufactureType == (byte)EnumType.ManufactureType.NEC
+            if ((byte)SetupInfoFactroty.Instance.ManufactureType == (byte)EnumType.ManufactureType.Calvilor
                 && SetupInfoFactroty.Instance.FlowType != FlowType.FlowF)
             {
                 CheckCpu = OnTargetCheck();

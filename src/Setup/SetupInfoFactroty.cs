@@ -122,7 +122,7 @@ namespace Soldevan.StickWriter.Setup
 			AbstractParameterFile prmFile;
 			SETFile setFile;
 
-			if (this.manufacture == EnumType.ManufactureType.CALVILOR)
+			if (this.manufacture == EnumType.ManufactureType.Calvilor)
 			{
 				// The flow type is byte 48 and is read only for CALVILOR data, so such data must be
 				// at least 49 bytes long. FlowType is set only here, so after a non-CALVILOR call it
@@ -226,7 +226,7 @@ namespace Soldevan.StickWriter.Setup
 			AbstractParameterFile prmFile;
 			SETFile setFile;
 
-            if (this.manufacture == EnumType.ManufactureType.CALVILOR)
+            if (this.manufacture == EnumType.ManufactureType.Calvilor)
             {
 				// As in the byte-array overload, CALVILOR data must be at least 49 bytes long.
 				flowType = (FlowType)parameterFileData[48];

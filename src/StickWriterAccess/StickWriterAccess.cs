@@ -100,9 +100,9 @@ namespace Soldevan.StickWriter.StickWriterAccess
         {
             // If the open fails, OldCheck decides which path is taken. A successful OldCheck leads
             // to the version-up prompt; any other result is a plain failure.
-            if (Ftdi.Open() != StickwriterResult.NormalEnd)
+            if (Ftdi.Open() != Ftdi.FTStatus.FT_OK)
             {
-                if(Ftdi.OldCheck() == StickwriterResult.NormalEnd)
+                if(Ftdi.OldCheck() == Ftdi.FTStatus.FT_OK)
                 {
                     if (System.Windows.Forms.MessageBox.Show(  StickWriterMessageResources.MessageStickWriterVerUp,
                         StickWriterMessageResources.MessageBoxTitleConfirmation,
@@ -461,7 +461,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             this.receiveDataList.Clear();
 
             var dataSend = new DataReceive(StickWriterMessageResources.ProgressInitialization,
-                    StickwriterCommandCode.StartCommand,
+                    StickwriterCommandCode.StartUp,
                     new CallBack(this.CommandCallBack));
 
 
@@ -622,7 +622,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             try
             {
                 var datasend = new DataSend(StickWriterMessageResources.ProgressFirmwareUpdate,
-                       StickwriterCommandCode.SetFirmwareVersionUp,
+                       StickwriterCommandCode.FirmwareVersionUp,
                        new CallBack(this.CommandCallBack),
                        verUpData);
 
@@ -638,12 +638,12 @@ namespace Soldevan.StickWriter.StickWriterAccess
             }
             catch (TimeoutException)
             {
-                var smsResult = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.USBTimeoutErr, (byte)StickwriterCommandCode.SetFirmwareVersionUp, false);
+                var smsResult = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.USBTimeoutErr, (byte)StickwriterCommandCode.FirmwareVersionUp, false);
                 e.Result = smsResult;
             }
             catch
             {
-                var smsResult = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.USBReadErr, (byte)StickwriterCommandCode.SetFirmwareVersionUp, false);
+                var smsResult = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.USBReadErr, (byte)StickwriterCommandCode.FirmwareVersionUp, false);
                 e.Result = smsResult;
             }
         }
@@ -702,11 +702,11 @@ namespace Soldevan.StickWriter.StickWriterAccess
         {
             Dictionary<UInt32, String> nameList = new Dictionary<uint, string>();
 
-            // Both a missing startup command and a missing list give OtherError with Undefined,
+            // Both a missing startup command and a missing list give OtherError with OtherErr,
             // and ReturnObject stays unset.
             if (this.startupCommandSend == false || this.receiveDataList == null)
             {
-                return new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.Undefined, (byte)StickwriterCommandCode.GetParameterFileNameList, false);
+                return new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.OtherErr, (byte)StickwriterCommandCode.GetParameterFileNameList, false);
             }
 
             this.receiveDataList.Clear();
@@ -786,7 +786,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
 
             this.receiveDataList.Clear();
             var datasend = new CommandResponse(StickWriterMessageResources.ProgressSettingFileDelete,
-                StickwriterCommandCode.EraseSettingFileData,
+                StickwriterCommandCode.EraseSettingFile,
                 new CallBack(this.CommandCallBack),
                 new byte[] { (byte)settingFileNo });
 
@@ -807,13 +807,13 @@ namespace Soldevan.StickWriter.StickWriterAccess
             if (this.startupCommandSend == false)
             {
                 // Returns an empty list rather than null, so callers can always cast ReturnObject.
-                return new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.StartupNoSendErr, new List<KeyValuePair<string, string>>(), (byte)StickwriterCommandCode.SettingFileNameList, false);
+                return new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.StartupNoSendErr, new List<KeyValuePair<string, string>>(), (byte)StickwriterCommandCode.GetSettingFileName, false);
             }
 
             this.receiveDataList.Clear();
 
             var dataReceive = new DataReceive(StickWriterMessageResources.ProgressReadSettingFileList,
-                    StickwriterCommandCode.SettingFileNameList,
+                    StickwriterCommandCode.GetSettingFileName,
                     progressUpdate, new CallBack(this.CommandCallBack));
 
             dataReceive.WorkMethod();
@@ -939,13 +939,13 @@ namespace Soldevan.StickWriter.StickWriterAccess
             {
                 if (startupCommandSend == false)
                 {
-                    return new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.StartupNoSendErr, (byte)StickwriterCommandCode.HexFileInfomationUpload, false);
+                    return new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.StartupNoSendErr, (byte)StickwriterCommandCode.GetHexFileName, false);
                 }
 
                 string commonFile;
                 DateTime recordedData;
                 uint hexFileSize;
-                bool isUSB = false;                StickWriterAccessResult smsResult = new StickWriterAccessResult((byte)StickwriterCommandCode.HexFileInfomationUpload, false);
+                bool isUSB = false;                StickWriterAccessResult smsResult = new StickWriterAccessResult((byte)StickwriterCommandCode.GetHexFileName, false);
 
                 // HEX slots 0 to 3 are read one after another. Only the first failing slot's
                 // result is kept, and later slots are still queried unless that failure is a USB
@@ -954,14 +954,14 @@ namespace Soldevan.StickWriter.StickWriterAccess
                 {
                     if (null == this.receiveDataList)
                     {
-                        return new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.Undefined, (byte)StickwriterCommandCode.HexFileInfomationUpload, false);
+                        return new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.OtherErr, (byte)StickwriterCommandCode.GetHexFileName, false);
                     }
                     // The list is cleared per slot, so block 0 and block 1 below always belong to
                     // slot i.
                     this.receiveDataList.Clear();
 
                     var dataReceive = new DataReceive(StickWriterMessageResources.ProgressHexFileInfomationUpload,
-                        StickwriterCommandCode.HexFileInfomationUpload,
+                        StickwriterCommandCode.GetHexFileName,
                         new CallBack(this.CommandCallBack), updateProgress, new byte[] { (byte)i });
 
                     dataReceive.WorkMethod();
@@ -1106,7 +1106,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             // The caller's callBack, not CommandCallBack, receives the page data, so
             // receiveDataList is not filled by this command.
             var dataRecieve = new DataReceive(StickWriterMessageResources.ProgressHexFileUploadPage,
-                StickwriterCommandCode.HexFileUploadPage,
+                StickwriterCommandCode.HexUploadPage,
                 callBack,
                 options.ToArray());
 
@@ -1158,7 +1158,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
 
             this.bgWorker = new BackgroundWorker();
             var dataRecieve = new DataReceive(StickWriterMessageResources.ProgressHexFileUpload,
-                StickwriterCommandCode.HexFileUpload,
+                StickwriterCommandCode.GetHexFileData,
                 callBack,
                 sendData);
 
@@ -1210,7 +1210,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             this.receiveDataList.Clear();
 
             var dataSend = new CommandResponse(StickWriterMessageResources.ProgressEraseHexFile,
-                StickwriterCommandCode.HexFileErase,
+                StickwriterCommandCode.EraseHexFile,
                 new CallBack(this.CommandCallBack),
                 new byte[] { (byte)slotNo });
 
@@ -1239,7 +1239,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             UInt32 userBootCheckSum = 0;
 
             var dataSend = new CommandResponse(StickWriterMessageResources.ProgressHexCheckSumCommand,
-               StickwriterCommandCode.HexFileCheckSum,
+               StickwriterCommandCode.CalcHexFileChecksum,
                new CallBack(this.CommandCallBack),
                new byte[] { (byte)slotNo });
 
@@ -1259,7 +1259,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
 
                     ManufactureType maker = MainForm.Instance.GetManufacture();
 
-                    if (maker == ManufactureType.Fujitsu)
+                    if (maker == ManufactureType.Calvilor)
                     {
                         //流れ図分岐
                         FlowType hitoType = MainForm.Instance.GetFlowType();
@@ -1426,7 +1426,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             }
 
             //スティックライターのメモリはRenesasR8Ｃ
-            if (MainForm.Instance.GetManufacture() == ManufactureType.Fujitsu
+            if (MainForm.Instance.GetManufacture() == ManufactureType.Calvilor
                 || MainForm.Instance.GetManufacture() == ManufactureType.RenesasR8C
                  || MainForm.Instance.GetManufacture() == ManufactureType.RenesasR32C)
             {
@@ -1463,7 +1463,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             }
 
             var dataRecieve = new DataReceive(StickWriterMessageResources.ProgressHexFileUpload,
-                    StickwriterCommandCode.HexFileUpload,
+                    StickwriterCommandCode.GetHexFileData,
                     new CallBack(this.CommandCallBack),
                     new byte[] { (byte)slotNo });
 
@@ -1512,7 +1512,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             this.receiveDataList.Clear();
 
             var dataSend = new CommandResponse(StickWriterMessageResources.ProgressLogOkNgCountClear,
-                StickwriterCommandCode.LogOkNgCountClear,
+                StickwriterCommandCode.ClearOkNgCount,
                 progressUpdate,
                 new CallBack(this.CommandCallBack));
 
@@ -1534,7 +1534,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             this.receiveDataList.Clear();
 
             var dataSend = new CommandResponse(StickWriterMessageResources.ProgressLogDataInfomationUpload,
-                StickwriterCommandCode.GetLogData,
+                StickwriterCommandCode.GetNgList,
                 new CallBack(this.CommandCallBack));
 
             dataSend.WorkMethod();
@@ -1575,7 +1575,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             this.receiveDataList.Clear();
 
             var dataSend = new CommandResponse(StickWriterMessageResources.ProgressSystemInfomationRead,
-                StickwriterCommandCode.GetSystemSetting,
+                StickwriterCommandCode.GetSystemInformation,
                 new CallBack(this.CommandCallBack));
 
             dataSend.WorkMethod();
@@ -1597,7 +1597,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
         {
             if (this.startupCommandSend == false)
             {
-                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.StartupNoSendErr, (byte)StickwriterCommandCode.SetSystemSetting, false); ;
+                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.StartupNoSendErr, (byte)StickwriterCommandCode.SetSystemInformation, false); ;
                 return;
             }
 
@@ -1610,7 +1610,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             this.receiveDataList.Clear();
 
             var dataSend = new CommandResponse(StickWriterMessageResources.ProgressSystemInfomationWrite,
-                StickwriterCommandCode.SetSystemSetting,
+                StickwriterCommandCode.SetSystemInformation,
                 new CallBack(this.CommandCallBack),
                 data);
 
@@ -1635,7 +1635,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             this.receiveDataList.Clear();
 
             var dataSend = new CommandResponse(StickWriterMessageResources.ProgressBuildNoCommand,
-                StickwriterCommandCode.GetBuildNumber,
+                StickwriterCommandCode.GetFirmWareBuildNo,
                 false, new CallBack(this.CommandCallBack));
 
             dataSend.WorkMethod();
@@ -1682,7 +1682,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             try
             {
                 var totalByteCommand = new TargetReadCommand(StickWriterMessageResources.ProgressReadCommand,
-                    TargetCommandCode.TargetAllRead,
+                    TargetCommandCode.Read,
                     new CallBack(this.CommandCallBack));
 
                 totalByteCommand.WorkMethod();
@@ -1714,11 +1714,11 @@ namespace Soldevan.StickWriter.StickWriterAccess
             }
             catch (TimeoutException)
             {
-                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.USBTimeoutErr,(byte)TargetCommandCode.TargetAllRead, true);
+                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.USBTimeoutErr,(byte)TargetCommandCode.Read, true);
             }
             catch
             {
-                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.Undefined, (byte)TargetCommandCode.TargetAllRead, true);
+                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.OtherErr, (byte)TargetCommandCode.Read, true);
             }
         }
 
@@ -2010,11 +2010,11 @@ namespace Soldevan.StickWriter.StickWriterAccess
             }
             catch (IOException)
             {
-                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.Undefined, (byte)cmd, true);
+                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.OtherErr, (byte)cmd, true);
             }
             catch
             {
-                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.Undefined, (byte)cmd, true);
+                e.Result = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.OtherErr, (byte)cmd, true);
             }
             finally
             {
@@ -2054,11 +2054,11 @@ namespace Soldevan.StickWriter.StickWriterAccess
             }
             catch (IOException)
             {
-                ret = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.Undefined, (byte)cmd, true);
+                ret = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.OtherErr, (byte)cmd, true);
             }
             catch
             {
-                ret = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.Undefined, (byte)cmd, true);
+                ret = new StickWriterAccessResult(StickwriterResult.OtherError, ProcessResult.OtherErr, (byte)cmd, true);
             }
             finally
             {

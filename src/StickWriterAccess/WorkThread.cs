@@ -215,7 +215,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             try
             {
                 // #02 Receive header received by argument
-                if (Ftdi.Read(rcvHeader, (UInt32)rcvHeader.Length) != Ftdi.FTStatus.SUCCESS)
+                if (Ftdi.Read(rcvHeader, (UInt32)rcvHeader.Length) != Ftdi.FTStatus.FT_OK)
                 {
                     // USB read failed
                     command = 0;
@@ -247,13 +247,13 @@ namespace Soldevan.StickWriter.StickWriterAccess
             // #05 Receive data of the size calculated in #04
             try
             {
-                if (Ftdi.Read(rcvData, (UInt32)dataSize) != Ftdi.FTStatus.SUCCESS)
+                if (Ftdi.Read(rcvData, (UInt32)dataSize) != Ftdi.FTStatus.FT_OK)
                 {
                     // USB read error
                     rcvData = null;
                 }
                 // #06
-                if (Ftdi.Read(rcvCRC, 2) != Ftdi.FTStatus.SUCCESS)
+                if (Ftdi.Read(rcvCRC, 2) != Ftdi.FTStatus.FT_OK)
                 {
                     // USB read failure
                     rcvData = null;

@@ -241,7 +241,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
             AnalyzedData(parameterData);
         }
 
-        public void AnalyzedData(byte[] parameterData)
+        public override void AnalyzedData(byte[] parameterData)
         {
             // The base parse runs first so that the values read here take precedence.
             base.AnalyzedData(parameterData);
@@ -289,7 +289,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
             return tmp;
         }
 
-        internal ManufactureType GetManufactureType()
+        public override ManufactureType GetManufactureType()
         {
             return ManufactureType.RenesasGenericBootMode2;
         }

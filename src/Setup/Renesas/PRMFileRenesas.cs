@@ -63,8 +63,8 @@ namespace Soldevan.StickWriter.Setup.Renesas
         public static readonly int COMMUNICATIONMODE_COUNT = 4;
         protected static readonly int INDEX_VST = 52;
         protected static readonly int INDEX_MODEG = 56; // onlu rx100
-        protected readonly int INDEX_LOCKB = 57;
-        protected readonly int INDEX_ID_FLG = 58;
+        protected static readonly int INDEX_LOCKB = 57;
+        protected static readonly int INDEX_ID_FLG = 58;
 
         protected static readonly int INDEX_GLOBAL_BASE = 64;
         protected static readonly int INDEX_VDDMIN = 1;
@@ -187,7 +187,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
         ///PRMFileRenesas:AnalyzedData
         ///</summary>
         /// <param name="parameterData">パラメータMot/Binファイルデータ</param>
-        public void AnalyzedData( byte[] parameterData )
+        public virtual void AnalyzedData( byte[] parameterData )
         {
             this.paramData = parameterData;
         }
@@ -245,7 +245,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
         ///XMLにはInt入力して下さい。
         ///</summary>
         /// <returns></returns>
-        public ManufactureType GetManufactureType()
+        public virtual ManufactureType GetManufactureType()
         {
             return ManufactureType.RenesasGenericBoot;
         }

@@ -533,7 +533,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
         /// パラメータデータの解析を行います。
         /// </summary>
         /// <param name="parameterData">setting.dat、paramsr.bin、または詳細機種対応PRMファイルからのデータ配列（256Byte未満の場合、ArgumentException）</param>
-        public void AnalyzedData(byte[] parameterData)
+        public override void AnalyzedData(byte[] parameterData)
         {
             // The base class parses first; the steps below then fill this class's fields, and a
             // step throws without running the ones after it.
@@ -599,7 +599,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
         /// 製造メーカーの取得を行います。
         /// </summary>
         /// <returns>製造メーカー</returns>
-        public ManufactureType GetManufactureType()
+        public override ManufactureType GetManufactureType()
         {
             // Fixed for this class; it does not depend on the parsed data.
             return ManufactureType.RenesasR32C;

@@ -7,7 +7,6 @@ using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Diagnostics.CodeAnalysis;
 
-using Soldevan.StickWriter.Device;
 using Soldevan.StickWriter.Messaging;
 using Soldevan.StickWriter.OrgException;
 using Soldevan.StickWriter.HexFileManagement;

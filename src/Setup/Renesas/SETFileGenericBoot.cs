@@ -3,9 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.IO;
-using Soldevan.StickWriter.Messages;
-using Messages = Soldevan.StickWriter.Messages;
-using ApplicationLog;
 using Soldevan.StickWriter.HexFileManagement;
 
 namespace Soldevan.StickWriter.Setup.Renesas
@@ -525,7 +522,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
         /// <returns></returns>　//0917 0034
         public override string GetOperationModeString()
         {
-            if (MOD == OperationAreaType.ProgramArea)
+            if (MOD == OperationAreaType.Chip)
             {
                 return Enum.GetName(typeof(OperationAreaType), MOD);
             }
@@ -648,7 +645,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
         public override bool IsLog()
         {
             // @032 Rev.Ver2.12 : 仕様 参照「FCUTool版StickWriter Ver.2.12変更概要書.xls」「0.5.2」
-            if (count > 0 && sa > StandAloneModeType.DEC)
+            if (count > 0 && sa > StandAloneModeType.NoOperation)
             {
                 return true;
             }

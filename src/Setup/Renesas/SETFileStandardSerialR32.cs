@@ -710,7 +710,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
         /// <returns>動作エリア指定文字列</returns>
         public override string GetOperationModeString()
         {
-            if (this.MOD == OperationAreaType.BootSwappingModeFixed)
+            if (this.MOD == OperationAreaType.Chip)
             {
                 return Enum.GetName(typeof(OperationAreaType), this.MOD);
             }
@@ -843,8 +843,8 @@ namespace Soldevan.StickWriter.Setup.Renesas
         /// </remarks>
         public override bool IsLog()
         {
-            // Logging applies only when count is above zero and standalone mode is above Off.
-            if ((this.count > 0) && (this.sa > StandAloneModeType.Off))
+            // Logging applies only when count is above zero and standalone mode is above NoOperation.
+            if ((this.count > 0) && (this.sa > StandAloneModeType.NoOperation))
             {
                 return true;
             }

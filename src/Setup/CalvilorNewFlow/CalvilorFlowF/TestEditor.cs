@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.Drawing.Design;
 using System.Windows.Forms.PropertyGridInternal;
 using System.ComponentModel;
-using Soldevan.StickWriter.Common;
 
 namespace Soldevan.StickWriter.Setup.CalvilorNewFlow.CalvilorFlowF
 {

@@ -1,6 +1,5 @@
 using System;
 
-using Soldevan.StickWriter.Common;
 using Soldevan.StickWriter.ComponentModel;
 
 namespace Soldevan.StickWriter.Setup.Renesas.GenericBoot

@@ -1,0 +1,20 @@
+namespace Soldevan.StickWriter.Setup.Renesas
+{
+	using System;
+
+	using Soldevan.StickWriter.ComponentModel;
+
+	/// <summary>
+	/// LockUnlockType用コンバータクラス（表示文字列はリソースから取得）
+	/// </summary>
+	public class LockUnlockTypeConverter : LocalizedEnumConverterBase
+	{
+		/// <summary>
+		/// コンストラクタ。
+		/// </summary>
+		/// <param name="type">変換する Enum の型</param>
+		public LockUnlockTypeConverter(Type type) : base(type)
+		{
+		}
+	}
+}
