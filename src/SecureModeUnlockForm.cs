@@ -55,10 +55,12 @@ namespace Soldevan.StickWriter
 
         protected override void OnVisibleChanged(EventArgs e)
         {
-            // The shared instance is shown again for each use, so each showing starts empty.
+            // The shared instance is shown again for each use, so each showing starts empty,
+            // with the key box focused.
             if (this.Visible)
             {
                 this.keyTextBox.Text = "";
+                this.ActiveControl = this.keyTextBox;
             }
             base.OnVisibleChanged(e);
         }

@@ -11,7 +11,7 @@ namespace StickWriter.Tests
     {
         // Parameter file of one Calvilor flow (byte 0x30): one device "R5F10TEST" of 32 program
         // blocks of 0x400 bytes (0-0x7FFF), one UART communication mode.
-        private static byte[] BuildPrm(byte flow)
+        internal static byte[] BuildPrm(byte flow)
         {
             byte[] prm = new byte[0x4000];
             prm[0] = 1;

@@ -391,7 +391,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
         {
             get
             {
-                return ( this.parameterFile is PRMFileStandardSerialR32 );
+                return ( this.parameterFile is PRMFileStandardSerialR32 ) && !( this.parameterFile is PRMFileStandardSerial );
             }
         }
 

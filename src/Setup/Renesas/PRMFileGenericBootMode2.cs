@@ -294,6 +294,14 @@ namespace Soldevan.StickWriter.Setup.Renesas
             return ManufactureType.RenesasGenericBootMode2;
         }
 
+        /// <summary>
+        /// False here: a mode 2 device keeps the lock bit support its file gives.
+        /// </summary>
+        public virtual bool IsNewGenericBootInterface()
+        {
+            return false;
+        }
+
         private void analyzeParameterInformation(byte[] paramData)
         {
             // BitConverter reads in the machine's byte order, which is little-endian on Windows.

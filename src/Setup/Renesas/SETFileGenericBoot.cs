@@ -87,7 +87,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
         private UInt32[] blockAddr;                     // @080
         private byte[] lockBitInfo;                      // @080
         private UInt32[] lockBitAddress;                 // @080
-        private PRMFileGenericBoot paramData;                // パラメータファイルデータクラス
+        private PRMFileGenericBootMode2 paramData;                // パラメータファイルデータクラス
 
 
         #endregion
@@ -467,7 +467,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
         /// </summary>
         /// <param name="paramData">パラメータ型ファイルデータ</param>
         /// <param name="settingData">設定型バイナリデータ</param>
-        internal SETFileGenericBoot(PRMFileGenericBoot paramData, Byte[] settingData)
+        internal SETFileGenericBoot(PRMFileGenericBootMode2 paramData, Byte[] settingData)
             : this()
         {
             this.paramData = paramData;
@@ -810,9 +810,9 @@ namespace Soldevan.StickWriter.Setup.Renesas
         /// <param name="paramData">パラメータデータ</param>
         public override void AnalyzedDataFromParam(AbstractParameterFile paramData, string settingName)
         {
-            // If paramData is not a PRMFileGenericBoot, this cast yields null and the following
-            // steps fail.
-            this.paramData = paramData as PRMFileGenericBoot;
+            // If paramData is not a PRMFileGenericBootMode2 (or the PRMFileGenericBoot derived from
+            // it), this cast yields null and the following steps fail.
+            this.paramData = paramData as PRMFileGenericBootMode2;
             setSettingFileInformationFromParam(settingName);
             setSignatureFromParam();
             setCommunicationModeFromParam();
@@ -1075,6 +1075,8 @@ namespace Soldevan.StickWriter.Setup.Renesas
                 result[INDEX_LOCKBIT_INFO_ADDRESS + (count * 4) + 3] = temp[3];
             }
             // @080  Modify End
+
+            writeFamilyFields(result);
 
             //Calculation and set CRC value
             this.SCrc = CrcCalculation.CalculateFileCrc(result);
@@ -1575,7 +1577,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
                     this.id[cLoop] = 0xFF;
                 }
                 // CP-20101222-1
-                Array.Copy(this.paramData.AllEraseId, 0, this.allEraseId, 0, this.allEraseId.Length);
+                Array.Copy(this.paramData.AllEraseId, 0, this.allEraseId, 0, this.paramData.AllEraseId.Length);
                 this.cmdOpt = CommandOptionsType.None;
                 this.cmdOpt = this.cmdOpt | CommandOptionsType.ChecksumAfterProgram;
                 this.idr = IDRetryType.RetryOff;

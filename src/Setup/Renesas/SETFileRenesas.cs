@@ -157,9 +157,18 @@ namespace Soldevan.StickWriter.Setup.Renesas
         protected static readonly int ALLEID_LENGTH = 7;
         protected static readonly int PARAMETERBLOCK_TWM_COUNT = 6;
         protected static readonly int PARAMETERBLOCK_TWU_COUNT = 3;
-        protected static readonly byte ALL_ERASE_ID_RX24U = 0x03;
 
         #endregion
+
+        /// <summary>
+        /// First all-erase ID byte that selects the RX24U layout (16-bit block numbers at the
+        /// _RX24U offsets, extended block table). A family without that layout returns -1, which
+        /// no byte equals.
+        /// </summary>
+        protected virtual int ALL_ERASE_ID_RX24U
+        {
+            get { return 0x03; }
+        }
 
         #region プロパティ
 
@@ -216,6 +225,14 @@ namespace Soldevan.StickWriter.Setup.Renesas
         public abstract SignatureRenesas GetSigneture();
 
         public abstract bool IsLockBitDevice();
+
+        /// <summary>
+        /// Writes the fields only one family stores (generic boot mode 2: OFSM) into the image;
+        /// SETFileGenericBoot.ToByteArray calls it before it takes the CRC.
+        /// </summary>
+        protected virtual void writeFamilyFields(byte[] image)
+        {
+        }
 
         /// <summary>
         /// 通信モード（Mode1-3, GenericBoot, GenericBootMode2）を返す
