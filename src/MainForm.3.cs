@@ -594,7 +594,7 @@ namespace Soldevan.StickWriter
 		{
 			DisplayClear();
 			this.openFileDialog.FileName = "";
-			this.openFileDialog.Title = HexFileDownloadMenuItem.Text;
+			this.openFileDialog.Title = HexFileDownloadMenuItem.Text.Replace("&", "");
 			this.openFileDialog.Filter = StickWriterMessageResources.FilterHexFile;
 
 			if (DialogResult.OK != this.openFileDialog.ShowDialog())
@@ -623,7 +623,7 @@ namespace Soldevan.StickWriter
 			DisplayClear();
 			this.saveFileDialog.FileName = "";
 			this.saveFileDialog.DefaultExt = "s";
-			this.saveFileDialog.Title = HexFileUploadMenuItem.Text;
+			this.saveFileDialog.Title = HexFileUploadMenuItem.Text.Replace("&", "");
 			this.saveFileDialog.Filter = StickWriterMessageResources.FilterSRecord2;
 
 			if (DialogResult.OK == this.saveFileDialog.ShowDialog() && CheckDialogInputFileName(this.saveFileDialog))
@@ -689,7 +689,7 @@ namespace Soldevan.StickWriter
 		{
 			DisplayClear();
 			this.openFileDialog.FileName = "";
-			this.openFileDialog.Title = PrmFileDownloadMenuItem.Text;
+			this.openFileDialog.Title = PrmFileDownloadMenuItem.Text.Replace("&", "");
 			this.openFileDialog.Filter = StickWriterMessageResources.FilterPrmFile;
 
 			if (DialogResult.OK == this.openFileDialog.ShowDialog())

@@ -821,9 +821,10 @@ namespace Soldevan.StickWriter
 
 			if ( System.Windows.Forms.DialogResult.OK == selectForm.ShowDialog() )
 			{
-				// Erase runs on the UI thread, and the startup sequence reloads the device state
-				// afterwards.
+				// Erase runs on the UI thread; the slot table and, through the startup sequence,
+				// the device state are reloaded afterwards.
 				StickwriterAccess.Instance.EraseSettingFile( info.No );
+				SettingFileManager.Instance.TableReflesh();
 				StickwriterStartup();
 			}
 		}

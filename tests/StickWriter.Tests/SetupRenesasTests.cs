@@ -14,7 +14,7 @@ namespace StickWriter.Tests
         // Parameter file of one Renesas kind: byte 0 = format (2 marks generic boot mode 2),
         // byte 1 = maker; one device with two program blocks (0-0x7FFF) and two data blocks
         // (0x100000-0x100FFF).
-        private static byte[] BuildPrm(byte format, byte maker, byte comDef)
+        internal static byte[] BuildPrm(byte format, byte maker, byte comDef)
         {
             byte[] prm = new byte[0x4000];
             prm[0] = format;
