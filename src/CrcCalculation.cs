@@ -31,10 +31,19 @@ namespace Soldevan.StickWriter
 				{
 					continue;
 				}
-				crc = table[(crc ^ data[i]) & 0xFF] ^ (crc >> 8);
+				crc = Update(crc, data[i]);
 			}
 
 			return crc ^ 0xFFFFFFFF;
+		}
+
+		/// <summary>
+		/// Feeds one byte into a running CRC-32 (started at 0xFFFFFFFF, finished by XOR with
+		/// 0xFFFFFFFF).
+		/// </summary>
+		public static uint Update(uint crc, byte value)
+		{
+			return table[(crc ^ value) & 0xFF] ^ (crc >> 8);
 		}
 
 		private static uint[] createTable()

@@ -529,6 +529,7 @@ namespace Soldevan.StickWriter
         /// </summary>
         private void traceCheckBox_CheckedChanged(object sender, EventArgs e)
         {
+            TraceLog.Instance.Enabled = traceCheckBox.Checked;
             //チェックが外れている時
             if (traceCheckBox.Checked == false)
             {

@@ -565,12 +565,7 @@ namespace Soldevan.StickWriter
 			Array.Reverse(size);
 			blocks.Add(new byte[512]);
 			Array.Copy(size, 0, blocks[1], 9, size.Length);
-			for (int i = 0; i < image.Length; i += 512)
-			{
-				byte[] page = new byte[512];
-				Array.Copy(image, i, page, 0, page.Length);
-				blocks.Add(page);
-			}
+			blocks.AddRange(StickwriterAccess.ByteArrayToByteArrayList(image));
 			return blocks;
 		}
 

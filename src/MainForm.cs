@@ -111,7 +111,6 @@ namespace Soldevan.StickWriter
 			loadOption( OptionFilePath );
 
 			TraceLog.Instance.Enabled = traceCheckBox.Checked;
-			traceCheckBox.CheckedChanged += new EventHandler( TraceEnabledChanged );
 			TraceLog.Instance.TraceTextBoxChangedEvent += new TraceTextBoxChanged( TraceTextBoxChangedHandler );
 
 			HexFileManager.Instance.HexFileNameChanged += new TextBoxChange( HexFileNameChangedHandler );
@@ -339,17 +338,16 @@ namespace Soldevan.StickWriter
 		}
 
 		/// <summary>
-		/// Shows what HexFileManager holds for a hex slot in the slot's boxes.
+		/// Shows the date and size HexFileManager holds for a hex slot in the slot's boxes (the
+		/// name box follows HexFileNameChanged).
 		/// </summary>
 		private void ShowHexFileInformation( HexFileSaveSlotNo slotNo )
 		{
-			TextBox[] nameBoxes = { HexFileNameTextBox1, HexFileNameTextBox2, HexFileNameTextBox3, HexFileNameTextBox4 };
 			TextBox[] dateBoxes = { HexFileDateTextBox1, HexFileDateTextBox2, HexFileDateTextBox3, HexFileDateTextBox4 };
 			TextBox[] sizeBoxes = { HexFileCrcTextBox1, HexFileCrcTextBox2, HexFileCrcTextBox3, HexFileCrcTextBox4 };
 			int index = (int)slotNo;
 
 			DateTime? recordedDate = HexFileManager.Instance.GetRecordedDate( slotNo );
-			nameBoxes[index].Text = HexFileManager.Instance.GetFileName( slotNo );
 			if ( recordedDate.HasValue )
 			{
 				dateBoxes[index].Text = recordedDate.Value.ToString( "yyyy/MM/dd HH:mm:ss", CultureInfo.InvariantCulture );
@@ -387,14 +385,6 @@ namespace Soldevan.StickWriter
 				return;
 			}
 			ShowHexFileInformation( (HexFileSaveSlotNo)sender );
-		}
-
-		/// <summary>
-		/// The trace follows the trace check box.
-		/// </summary>
-		private void TraceEnabledChanged( object sender, EventArgs e )
-		{
-			TraceLog.Instance.Enabled = traceCheckBox.Checked;
 		}
 
 		/// <summary>

@@ -238,7 +238,7 @@ namespace Soldevan.StickWriter.Converter
         }
 
         // タイマ設定値の変換
-        private static uint convertTimerValue(uint count)
+        internal static uint convertTimerValue(uint count)
         {
             byte[] result = new byte[] { 0, 0, 0, 0 };
 

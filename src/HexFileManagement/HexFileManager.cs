@@ -16,9 +16,6 @@ namespace Soldevan.StickWriter.HexFileManagement
 		/// <summary>Size of the CRC ranges of Fp4CrcType.</summary>
 		private const int CRC_RANGE_1MBYTE = 0x100000;
 
-		/// <summary>CRC-32 polynomial (reflected).</summary>
-		private const uint POLYNOMIAL = 0xEDB88320;
-
 		private static HexFileManager instance;
 
 		private readonly string[] fileNames = new string[SLOT_COUNT];
@@ -148,12 +145,7 @@ namespace Soldevan.StickWriter.HexFileManagement
 
 			for (int i = 0; i < range; i++)
 			{
-				byte b = (i < data.Length) ? data[i] : (byte)0xFF;
-				crc ^= b;
-				for (int k = 0; k < 8; k++)
-				{
-					crc = ((crc & 1) != 0) ? (POLYNOMIAL ^ (crc >> 1)) : (crc >> 1);
-				}
+				crc = CrcCalculation.Update(crc, (i < data.Length) ? data[i] : (byte)0xFF);
 			}
 
 			return crc ^ 0xFFFFFFFF;

@@ -14,9 +14,6 @@ namespace Soldevan.StickWriter.IO
 		#region	Fields
 		/// <summary>Lines of the file, set by Load</summary>
 		private string[] lines;
-
-		/// <summary>Format of the file, set by Analyze</summary>
-		private HexTypes hexType = HexTypes.Unidentified;
 		#endregion
 
 
@@ -126,7 +123,7 @@ namespace Soldevan.StickWriter.IO
 
 			SortedList<uint, byte> block = new SortedList<uint, byte>();
 			uint baseAddress = 0;
-			hexType = HexTypes.Unidentified;
+			HexTypes hexType = HexTypes.Unidentified;
 
 			foreach (string line in lines)
 			{

@@ -7,18 +7,12 @@ namespace Soldevan.StickWriter.Setup
 	/// 時間をStickWriterのタイマー設定値(モード2バイト＋カウント2バイト)へ変換するクラス
 	/// </summary>
 	/// <remarks>
-	/// 符号化は <see cref="SettingConverter"/> のタイマ設定値と同じです。
+	/// 符号化は <see cref="SettingConverter"/> のタイマ設定値の変換を使います。
 	/// </remarks>
 	internal class Sg2Time
 	{
-		/// <summary>タイマーモード(バイト0)</summary>
-		private byte mode0;
-
-		/// <summary>タイマーモード(バイト1)</summary>
-		private byte mode1;
-
-		/// <summary>カウント値</summary>
-		private ushort count;
+		/// <summary>タイマー設定値(モード0, モード1, カウント下位, カウント上位)</summary>
+		private uint value;
 
 		/// <summary>
 		/// 時間をタイマー設定値に変換し、dstに格納します。
@@ -27,51 +21,7 @@ namespace Soldevan.StickWriter.Setup
 		/// <param name="dst">格納先</param>
 		public static void GetSg2TimeValue(float time, Sg2Time dst)
 		{
-			uint value = (uint)time;
-
-			// 範囲が広がるごとにカウントを半分にして16ビットに収める
-			if (value <= 0x10000)
-			{
-				dst.mode0 = 0x02;
-				dst.mode1 = 0x04;
-				dst.count = (ushort)value;
-			}
-			else if (value <= 0x20000)
-			{
-				dst.mode0 = 0x02;
-				dst.mode1 = 0x05;
-				dst.count = (ushort)(value / 2.0);
-			}
-			else if (value <= 0x40000)
-			{
-				dst.mode0 = 0x02;
-				dst.mode1 = 0x06;
-				dst.count = (ushort)(value / 4.0);
-			}
-			else if (value <= 0x80000)
-			{
-				dst.mode0 = 0x02;
-				dst.mode1 = 0x07;
-				dst.count = (ushort)(value / 8.0);
-			}
-			else if (value <= 0x100000)
-			{
-				dst.mode0 = 0x03;
-				dst.mode1 = 0x06;
-				dst.count = (ushort)(value / 16.0);
-			}
-			else if (value <= 0x200000)
-			{
-				dst.mode0 = 0x03;
-				dst.mode1 = 0x07;
-				dst.count = (ushort)(value / 32.0);
-			}
-			else
-			{
-				dst.mode0 = 0x10;
-				dst.mode1 = 0x00;
-				dst.count = (ushort)Math.Min(value / 250000, 0xFFFE);
-			}
+			dst.value = SettingConverter.convertTimerValue((uint)time);
 		}
 
 		/// <summary>
@@ -81,7 +31,7 @@ namespace Soldevan.StickWriter.Setup
 		/// <returns>4バイト</returns>
 		public static byte[] ToByteArray(Sg2Time time)
 		{
-			return new byte[] { time.mode0, time.mode1, (byte)(time.count & 0xFF), (byte)(time.count >> 8) };
+			return BitConverter.GetBytes(time.value);
 		}
 
 		/// <summary>

@@ -1938,7 +1938,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
         /// </summary>
         /// <param name="sourceData">512byteの倍数であること。</param>
         /// <returns>ページごとに区切ったList</returns>
-        private static List<byte[]> ByteArrayToByteArrayList(byte[] sourceData)
+        internal static List<byte[]> ByteArrayToByteArrayList(byte[] sourceData)
         {
             var newList = new List<byte[]>();
 

@@ -25,16 +25,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
 		public override TypeConverter.StandardValuesCollection GetStandardValues(ITypeDescriptorContext context)
 		{
 			List<string>			list				= new List<string>();
-			ReadOnlyCollection<int>	rateCollection		= null;
-
-			if( context.Instance is PropertyHolderGenericBoot )
-			{
-				rateCollection = ((PropertyHolderGenericBoot)context.Instance).MultipleRateCpuCollection;
-			}
-			else if( context.Instance is PropertyHolderGenericBootMode2 )
-			{
-				rateCollection = ((PropertyHolderGenericBootMode2)context.Instance).MultipleRateCpuCollection;
-			}
+			ReadOnlyCollection<int>	rateCollection		= getRateCollection( context.Instance );
 
 			if( rateCollection != null )
 			{
@@ -45,6 +36,22 @@ namespace Soldevan.StickWriter.Setup.Renesas
 			}
 
 			return new TypeConverter.StandardValuesCollection( list );
+		}
+
+		/// <summary>
+		/// 選択肢の逓倍率（プロパティがジェネリックブートでなければnull）
+		/// </summary>
+		protected virtual ReadOnlyCollection<int> getRateCollection(object instance)
+		{
+			if( instance is PropertyHolderGenericBoot )
+			{
+				return ((PropertyHolderGenericBoot)instance).MultipleRateCpuCollection;
+			}
+			else if( instance is PropertyHolderGenericBootMode2 )
+			{
+				return ((PropertyHolderGenericBootMode2)instance).MultipleRateCpuCollection;
+			}
+			return null;
 		}
 
 		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType)
