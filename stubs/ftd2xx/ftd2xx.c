@@ -14,7 +14,6 @@
  *   serial              19 ASCII characters            (default 0001000000000000001)
  *   firmware_version    "major.minor"                  (default 1.0)
  *   device_type         decimal Devices value          (default 3 = JG3)
- *   build_number        decimal                        (default 1)
  *   licenses            decimal licence count          (default 0: a new writer is unlicensed)
  *   registered          decimal licence-consuming parameter-file count
  *   ok_count, ng_count  decimal
@@ -126,6 +125,15 @@ static vec inq;     /* bytes the PC wrote, not yet parsed */
 static vec chunks;  /* pending stream chunks / progress records: [u32 len][bytes]... */
 static vec recvd;   /* data blocks received in a P4/P5 transfer: [u16 BE len][bytes]... */
 
+/* ------------------------------------------------------------------ byte order */
+static uint32_t le32(const uint8_t *p) { return p[0] | ((uint32_t)p[1] << 8) | ((uint32_t)p[2] << 16) | ((uint32_t)p[3] << 24); }
+static uint16_t le16(const uint8_t *p) { return (uint16_t)(p[0] | (p[1] << 8)); }
+static uint32_t be32(const uint8_t *p) { return ((uint32_t)p[0] << 24) | ((uint32_t)p[1] << 16) | ((uint32_t)p[2] << 8) | p[3]; }
+static void put_be16(uint8_t *p, uint32_t v) { p[0] = (uint8_t)(v >> 8); p[1] = (uint8_t)v; }
+static void put_le16(uint8_t *p, uint32_t v) { p[0] = (uint8_t)v; p[1] = (uint8_t)(v >> 8); }
+static void put_be32(uint8_t *p, uint32_t v) { p[0] = (uint8_t)(v >> 24); p[1] = (uint8_t)(v >> 16); p[2] = (uint8_t)(v >> 8); p[3] = (uint8_t)v; }
+static void put_le32(uint8_t *p, uint32_t v) { p[0] = (uint8_t)v; p[1] = (uint8_t)(v >> 8); p[2] = (uint8_t)(v >> 16); p[3] = (uint8_t)(v >> 24); }
+
 /* ------------------------------------------------------------------ trace */
 static void trace(const char *fmt, ...)
 {
@@ -190,11 +198,19 @@ static void f_write(const char *p, const void *d, size_t n)
 	fclose(f);
 }
 
-static long f_int(const char *p, long def)
+/* a text file's content, NUL-terminated; NULL when absent */
+static char *f_text(const char *p)
 {
 	size_t n; char *s = (char *)f_read(p, &n);
-	if (!s) return def;
+	if (!s) return NULL;
 	s = realloc(s, n + 1); s[n] = 0;
+	return s;
+}
+
+static long f_int(const char *p, long def)
+{
+	char *s = f_text(p);
+	if (!s) return def;
 	char *e; long v = strtol(s, &e, 0);
 	if (e == s) v = def;
 	free(s);
@@ -207,12 +223,11 @@ static void f_wint(const char *p, long v)
 	f_write(p, b, (size_t)n);
 }
 
-static void rm_tree(const char *p)
+static void hex_remove(int slot)
 {
-	/* only for the fixed small hex-slot folders */
 	const char *names[] = { "blocks", "name", "date", "size" };
-	for (int i = 0; i < 4; i++) { char q[PATH_MAX]; snprintf(q, sizeof q, "%s/%s", p, names[i]); unlink(q); }
-	rmdir(p);
+	for (int i = 0; i < 4; i++) unlink(sp("hex%d/%s", slot + 1, names[i]));
+	rmdir(sp("hex%d", slot + 1));
 }
 
 /* identity */
@@ -230,10 +245,9 @@ static void get_serial(char out[20])
 
 static void get_fwver(int *maj, int *min)
 {
-	size_t n; char *s = (char *)f_read(sp("firmware_version"), &n);
+	char *s = f_text(sp("firmware_version"));
 	*maj = 1; *min = 0;
 	if (!s) return;
-	s = realloc(s, n + 1); s[n] = 0;
 	sscanf(s, "%d.%d", maj, min);
 	free(s);
 }
@@ -266,7 +280,7 @@ static void emit_end(void) { emit(0x0F, NULL, 0); }
 
 static void chunk_add(const uint8_t *d, size_t n)
 {
-	uint8_t h[4] = { (uint8_t)(n >> 24), (uint8_t)(n >> 16), (uint8_t)(n >> 8), (uint8_t)n };
+	uint8_t h[4]; put_be32(h, (uint32_t)n);
 	v_add(&chunks, h, 4);
 	v_add(&chunks, d, n);
 }
@@ -276,7 +290,7 @@ static int chunk_pop(const uint8_t **d, size_t *n)
 {
 	if (chunks.pos + 4 > chunks.len) return 0;
 	uint8_t *h = chunks.p + chunks.pos;
-	*n = ((size_t)h[0] << 24) | ((size_t)h[1] << 16) | ((size_t)h[2] << 8) | h[3];
+	*n = be32(h);
 	*d = h + 4;
 	chunks.pos += 4 + *n;
 	return 1;
@@ -301,6 +315,14 @@ static void reset_exchange(void)
 static uint8_t *load_setting(int slot, size_t *n)
 {
 	return f_read(sp("setting/%02d.set", slot), n);
+}
+
+/* the default setting-file slot, 255 when none is stored */
+static long default_slot(void)
+{
+	long def = f_int(sp("default_slot"), 255);
+	if (def < 0 || def >= 50 || !f_exists(sp("setting/%02ld.set", def))) def = 255;
+	return def;
 }
 
 static uint8_t *load_param(uint32_t pno, size_t *n)
@@ -369,24 +391,29 @@ static const uint8_t *blk_next(const uint8_t *b, size_t n, size_t *off, size_t *
 
 typedef struct { uint8_t *img; uint32_t size; int present; } image_t;
 
-/* the slot's image: block 0 = name, block 1 = header (bytes 9..12 = size BE), then the pages */
+/* the image of hex blocks: block 0 = name, block 1 = header (bytes 9..12 = size BE), then the pages */
+static image_t blocks_image(const uint8_t *b, size_t n)
+{
+	vec v = {0};
+	size_t off = 0, bl; const uint8_t *p; int i = 0; uint32_t hsize = 0xFFFFFFFFu;
+	while ((p = blk_next(b, n, &off, &bl))) {
+		if (i == 1 && bl >= 13) hsize = be32(p + 9);
+		if (i >= 2) v_add(&v, p, bl);
+		i++;
+	}
+	image_t im = { v.p, (uint32_t)v.len < hsize ? (uint32_t)v.len : hsize, 1 };
+	return im;
+}
+
+/* the slot's image */
 static image_t hex_image(int slot)
 {
 	image_t im = { NULL, 0, 0 };
 	if (slot < 0 || slot > 3) return im;
 	size_t n; uint8_t *b = hex_blocks(slot, &n);
 	if (!b) return im;
-	vec v = {0};
-	size_t off = 0, bl; const uint8_t *p; int i = 0; uint32_t hsize = 0xFFFFFFFFu;
-	while ((p = blk_next(b, n, &off, &bl))) {
-		if (i == 1 && bl >= 13) hsize = ((uint32_t)p[9] << 24) | ((uint32_t)p[10] << 16) | ((uint32_t)p[11] << 8) | p[12];
-		if (i >= 2) v_add(&v, p, bl);
-		i++;
-	}
+	im = blocks_image(b, n);
 	free(b);
-	im.img = v.p;
-	im.size = (uint32_t)v.len < hsize ? (uint32_t)v.len : hsize;
-	im.present = 1;
 	return im;
 }
 
@@ -431,9 +458,6 @@ typedef struct {
 	uint8_t sig[32]; int siglen;
 } setinfo_t;
 
-static uint32_t le32(const uint8_t *p) { return p[0] | ((uint32_t)p[1] << 8) | ((uint32_t)p[2] << 16) | ((uint32_t)p[3] << 24); }
-static uint16_t le16(const uint8_t *p) { return (uint16_t)(p[0] | (p[1] << 8)); }
-
 static void add_area(setinfo_t *si, int kind, uint32_t s, uint32_t e, int slot)
 {
 	if (e < s) return;
@@ -447,8 +471,8 @@ static void add_area(setinfo_t *si, int kind, uint32_t s, uint32_t e, int slot)
 static int load_default(setinfo_t *si)
 {
 	memset(si, 0, sizeof *si);
-	long slot = f_int(sp("default_slot"), 255);
-	if (slot < 0 || slot >= 50) return 0;
+	long slot = default_slot();
+	if (slot == 255) return 0;
 	size_t n; uint8_t *s = load_setting((int)slot, &n);
 	if (!s) return 0;
 	if (n < SET_SIZE) { s = realloc(s, SET_SIZE); memset(s + n, 0, SET_SIZE - n); }
@@ -546,11 +570,9 @@ static void cmd_startup(void)
 	long ok = f_int(sp("ok_count"), 0), ng = f_int(sp("ng_count"), 0);
 	if (ok > 0xFFFF) ok = 0xFFFF;
 	if (ng > 0xFFFF) ng = 0xFFFF;
-	c1[23] = (uint8_t)ok; c1[24] = (uint8_t)(ok >> 8);
-	c1[25] = (uint8_t)ng; c1[26] = (uint8_t)(ng >> 8);
-	long def = f_int(sp("default_slot"), 255);
-	if (def < 0 || def >= 50 || !f_exists(sp("setting/%02ld.set", def))) def = 255;
-	c1[27] = (uint8_t)def;
+	put_le16(c1 + 23, (uint32_t)ok);
+	put_le16(c1 + 25, (uint32_t)ng);
+	c1[27] = (uint8_t)default_slot();
 	c1[46] = (uint8_t)f_int(sp("device_type"), 3);
 	emit1(0x01, SR_OK);
 	chunk_add((const uint8_t *)DESC_NORMAL, sizeof DESC_NORMAL);
@@ -566,22 +588,11 @@ static void cmd_set_sysinfo(const uint8_t *d, size_t n)
 	emit1(0x1A, SR_OK);
 }
 
-static void cmd_get_sysinfo(void)
-{
-	uint8_t d[21];
-	char serial[20]; get_serial(serial);
-	memcpy(d, serial, 19);
-	d[19] = (uint8_t)f_int(sp("registered"), 0);
-	d[20] = (uint8_t)f_int(sp("licenses"), 0);
-	emit(0x19, d, sizeof d);
-}
-
 static void cmd_ng_list(void)
 {
-	size_t n; char *s = (char *)f_read(sp("ng_list"), &n);
+	char *s = f_text(sp("ng_list"));
 	vec v = {0};
 	if (s) {
-		s = realloc(s, n + 1); s[n] = 0;
 		for (char *t = strtok(s, "\r\n"); t; t = strtok(NULL, "\r\n")) {
 			unsigned long c = strtoul(t, NULL, 16);
 			uint8_t b[2] = { (uint8_t)(c >> 8), (uint8_t)c };
@@ -606,7 +617,7 @@ static void cmd_param_names(void)
 		size_t n; uint8_t *p = load_param(list[i], &n);
 		uint8_t c[4 + 33];
 		memset(c, 0, sizeof c);
-		c[0] = (uint8_t)list[i]; c[1] = (uint8_t)(list[i] >> 8); c[2] = (uint8_t)(list[i] >> 16); c[3] = (uint8_t)(list[i] >> 24);
+		put_le32(c, list[i]);
 		size_t nl = 0;
 		if (p) { while (nl < 32 && 0x10 + nl < n && p[0x10 + nl]) nl++; memcpy(c + 4, p + 0x10, nl); free(p); }
 		chunk_add(c, 4 + nl + 1);
@@ -686,26 +697,19 @@ static void cmd_setting_erase(const uint8_t *d, size_t n)
 	emit1(0x14, SR_OK);
 }
 
-static void cmd_default_set(const uint8_t *d, size_t n)
-{
-	int slot = n ? d[0] : 255;
-	if (slot >= 50 || !f_exists(sp("setting/%02d.set", slot))) { emit1(0x06, SR_SF_NOT_FOUND); return; }
-	f_wint(sp("default_slot"), slot);
-	emit1(0x06, SR_OK);
-}
-
-static void cmd_default_get(void)
-{
-	long def = f_int(sp("default_slot"), 255);
-	if (def < 0 || def >= 50 || !f_exists(sp("setting/%02ld.set", def))) def = 255;
-	emit1(0x12, (uint8_t)def);
-}
-
 /* ------------------------------------------------------------------ commands: firmware */
 static void cmd_firmware(void)
 {
 	emit1(0x02, SR_OK);
 	pend = P_RECV; pend_cmd = 0x02; pend_data_code = 0x33; pend_arg = 0;
+}
+
+/* keeps a received data block as a [u16 BE len][bytes] record */
+static void recvd_add(const uint8_t *d, size_t n)
+{
+	uint8_t h[2]; put_be16(h, (uint32_t)n);
+	v_add(&recvd, h, 2);
+	v_add(&recvd, d, n);
 }
 
 /* one data block of a P4 transfer; returns the ack byte */
@@ -717,9 +721,7 @@ static uint8_t recv_block(const uint8_t *d, size_t n)
 		const uint8_t *sgn = f_int(sp("device_type"), 3) == 3 ? jg3 : other;
 		if (n < 122 || memcmp(d + 112, sgn, 10) != 0) return SR_FW_ERROR;
 	}
-	uint8_t h[2] = { (uint8_t)(n >> 8), (uint8_t)n };
-	v_add(&recvd, h, 2);
-	v_add(&recvd, d, n);
+	recvd_add(d, n);
 	return SR_OK;
 }
 
@@ -774,18 +776,14 @@ static void cmd_hex_set(const uint8_t *d, size_t n)
 static void hex_finish(void)
 {
 	int slot = (int)pend_arg;
-	size_t off = 0, bl; const uint8_t *p; int i = 0;
-	char name[512] = ""; uint64_t total = 0; uint32_t hsize = 0; int have_size = 0;
-	while ((p = blk_next(recvd.p, recvd.len, &off, &bl))) {
-		if (i == 0) { size_t k = 0; while (k < bl && k < sizeof name - 1 && p[k]) { name[k] = (char)p[k]; k++; } name[k] = 0; }
-		else if (i == 1) { if (bl >= 13) { hsize = ((uint32_t)p[9] << 24) | ((uint32_t)p[10] << 16) | ((uint32_t)p[11] << 8) | p[12]; have_size = 1; } }
-		else total += bl;
-		i++;
-	}
-	uint64_t size = have_size && hsize < total ? hsize : total;
+	size_t off = 0, bl; const uint8_t *p = blk_next(recvd.p, recvd.len, &off, &bl);
+	char name[512] = "";
+	if (p) { size_t k = 0; while (k < bl && k < sizeof name - 1 && p[k]) { name[k] = (char)p[k]; k++; } name[k] = 0; }
+	image_t im = blocks_image(recvd.p, recvd.len);
+	uint32_t size = im.size;
+	free(im.img);
 	if (size > HEX_MAX_SIZE) { emit1(0x0F, SR_HEX_SIZE_OVER); reset_exchange(); return; }
-	char dir[PATH_MAX]; snprintf(dir, sizeof dir, "%s", sp("hex%d", slot + 1));
-	rm_tree(dir);
+	hex_remove(slot);
 	f_write(sp("hex%d/blocks", slot + 1), recvd.p, recvd.len);
 	f_write(sp("hex%d/name", slot + 1), name, strlen(name));
 	time_t t = time(NULL); struct tm tm; localtime_r(&t, &tm);
@@ -809,7 +807,7 @@ static void cmd_hex_info(const uint8_t *d, size_t n)
 	s = f_read(sp("hex%d/date", slot + 1), &len);
 	if (s) { memcpy(c1, s, len < 14 ? len : 14); free(s); }
 	uint32_t sz = (uint32_t)f_int(sp("hex%d/size", slot + 1), 0);
-	c1[14] = (uint8_t)sz; c1[15] = (uint8_t)(sz >> 8); c1[16] = (uint8_t)(sz >> 16); c1[17] = (uint8_t)(sz >> 24);
+	put_le32(c1 + 14, sz);
 	chunk_add(c0, sizeof c0);
 	chunk_add(c1, sizeof c1);
 }
@@ -827,29 +825,11 @@ static void cmd_hex_get(const uint8_t *d, size_t n)
 	pend = P_STREAM;
 }
 
-/* 0x40 [slot][address LE32]: one chunk = address (LE32) + the 512 image bytes from there */
-static void cmd_hex_page(const uint8_t *d, size_t n)
-{
-	int slot = n ? d[0] : 255;
-	uint32_t addr = n >= 5 ? le32(d + 1) : 0;
-	image_t im = hex_image(slot);
-	if (!im.present) { emit1(0x40, SR_HEX_NOT_FOUND); return; }
-	if (default_secure()) { free(im.img); emit1(0x40, SR_HEX_SECURITY); return; }
-	emit1(0x40, SR_OK);
-	uint8_t c[516];
-	memcpy(c, d + 1, 4);
-	for (uint32_t i = 0; i < 512; i++) c[4 + i] = img_at(&im, addr + i);
-	free(im.img);
-	if (addr < im.size) chunk_add(c, sizeof c);
-	pend = P_STREAM;
-}
-
 static void cmd_hex_erase(const uint8_t *d, size_t n)
 {
 	int slot = n ? d[0] : 255;
 	if (slot > 3 || !f_exists(sp("hex%d/blocks", slot + 1))) { emit1(0x1E, SR_HEX_NOT_FOUND); return; }
-	char dir[PATH_MAX]; snprintf(dir, sizeof dir, "%s", sp("hex%d", slot + 1));
-	rm_tree(dir);
+	hex_remove(slot);
 	emit1(0x1E, SR_OK);
 }
 
@@ -861,10 +841,34 @@ static void cmd_hex_erase(const uint8_t *d, size_t n)
  */
 typedef struct { uint32_t v[3]; } sums_t;
 
-static void put_be16(uint8_t *p, uint32_t v) { p[0] = (uint8_t)(v >> 8); p[1] = (uint8_t)v; }
-static void put_le16(uint8_t *p, uint32_t v) { p[0] = (uint8_t)v; p[1] = (uint8_t)(v >> 8); }
-static void put_be32(uint8_t *p, uint32_t v) { p[0] = (uint8_t)(v >> 24); p[1] = (uint8_t)(v >> 16); p[2] = (uint8_t)(v >> 8); p[3] = (uint8_t)v; }
-static void put_le32(uint8_t *p, uint32_t v) { p[0] = (uint8_t)v; p[1] = (uint8_t)(v >> 8); p[2] = (uint8_t)(v >> 16); p[3] = (uint8_t)(v >> 24); }
+/* the bytes an area must hold: its hex slot's image (serial patched in for serial E.P.V.) */
+static uint8_t *area_image(const area_t *a, const image_t *im, const uint8_t *serial_opt)
+{
+	uint32_t n = alen(a);
+	uint8_t *b = malloc(n);
+	for (uint32_t i = 0; i < n; i++) b[i] = img_at(im, a->start + i);
+	if (serial_opt) {
+		uint32_t at = le32(serial_opt), val = le32(serial_opt + 5);
+		int size = serial_opt[4];
+		for (int k = 0; k < size && k < 4; k++) {
+			uint32_t x = at + (uint32_t)k;
+			if (x >= a->start && x <= a->end) b[x - a->start] = (uint8_t)(val >> (8 * k));
+		}
+	}
+	return b;
+}
+
+/* the byte sum of each area over the slot image, or over the target flash when im is NULL */
+static sums_t area_sums(const setinfo_t *si, const image_t *im)
+{
+	sums_t s = { { 0, 0, 0 } };
+	for (int i = 0; i < si->n; i++) {
+		uint8_t *b = im ? area_image(&si->a[i], im, NULL) : flash_read_area(&si->a[i]);
+		for (uint32_t k = 0; k < alen(&si->a[i]); k++) s.v[si->kind[i]] += b[k];
+		free(b);
+	}
+	return s;
+}
 
 static void cmd_hex_checksum(const uint8_t *d, size_t n)
 {
@@ -874,8 +878,7 @@ static void cmd_hex_checksum(const uint8_t *d, size_t n)
 	sums_t s = { { 0, 0, 0 } };
 	if (im.present) {
 		if (have && si.n) {
-			for (int i = 0; i < si.n; i++)
-				for (uint32_t a = si.a[i].start; ; a++) { s.v[si.kind[i]] += img_at(&im, a); if (a == si.a[i].end) break; }
+			s = area_sums(&si, &im);
 		} else {
 			for (uint32_t a = 0; a < im.size; a++) s.v[0] += im.img[a];
 		}
@@ -937,23 +940,6 @@ static void erase_areas(const setinfo_t *si)
 	unlink(sp("target/security"));
 }
 
-/* the bytes an area must hold: its hex slot's image (serial patched in for serial E.P.V.) */
-static uint8_t *area_image(const area_t *a, const image_t *im, const uint8_t *serial_opt)
-{
-	uint32_t n = alen(a);
-	uint8_t *b = malloc(n);
-	for (uint32_t i = 0; i < n; i++) b[i] = img_at(im, a->start + i);
-	if (serial_opt) {
-		uint32_t at = le32(serial_opt), val = le32(serial_opt + 5);
-		int size = serial_opt[4];
-		for (int k = 0; k < size && k < 4; k++) {
-			uint32_t x = at + (uint32_t)k;
-			if (x >= a->start && x <= a->end) b[x - a->start] = (uint8_t)(val >> (8 * k));
-		}
-	}
-	return b;
-}
-
 static void target_command(uint8_t cmd, const uint8_t *opt, size_t olen)
 {
 	setinfo_t si;
@@ -990,7 +976,7 @@ static void target_command(uint8_t cmd, const uint8_t *opt, size_t olen)
 			erase_areas(&si);
 		}
 		if (do_prog) {
-			for (int i = 0; i < si.n && result == SR_OK; i++) if (si.a[i].slot != 0xFF && !area_blank(&si.a[i])) { result = SR_TARGET; err = E_NOT_BLANK; }
+			for (int i = 0; i < si.n && result == SR_OK && !do_erase; i++) if (si.a[i].slot != 0xFF && !area_blank(&si.a[i])) { result = SR_TARGET; err = E_NOT_BLANK; }
 			if (result != SR_OK) break;
 			progress(&si, 0x23);
 			for (int i = 0; i < si.n; i++) if (si.a[i].slot != 0xFF) { uint8_t *b = area_image(&si.a[i], &im[i], serial); flash_io(si.a[i].start, b, alen(&si.a[i]), 1); free(b); }
@@ -1012,8 +998,7 @@ static void target_command(uint8_t cmd, const uint8_t *opt, size_t olen)
 		break;
 	case 0x28: { /* checksum */
 		progress(&si, 0x28);
-		sums_t s = { { 0, 0, 0 } };
-		for (int i = 0; i < si.n; i++) { uint8_t *t = flash_read_area(&si.a[i]); for (uint32_t k = 0; k < alen(&si.a[i]); k++) s.v[si.kind[i]] += t[k]; free(t); }
+		sums_t s = area_sums(&si, NULL);
 		if (si.maker == 0) {
 			if (si.flow == FLOW_E) put_be32(sum9, s.v[0]);
 			else { put_be16(sum9, s.v[0]); put_be16(sum9 + 2, s.v[1]); }
@@ -1105,8 +1090,7 @@ static void frame(uint8_t code, const uint8_t *d, size_t n)
 	}
 	if (pend == P_RECV && code == 0x0F) { recv_finish(); return; }
 	if (pend == P_HEX && code == 0x32) {
-		uint8_t h[2] = { (uint8_t)(n >> 8), (uint8_t)n };
-		v_add(&recvd, h, 2); v_add(&recvd, d, n);
+		recvd_add(d, n);
 		return; /* the PC reads no reply to hex blocks */
 	}
 	if (pend == P_HEX && code == 0x0F) { hex_finish(); return; }
@@ -1119,7 +1103,6 @@ static void frame(uint8_t code, const uint8_t *d, size_t n)
 	case 0x03: cmd_param_set(d, n); break;
 	case 0x04: cmd_param_names(); break;
 	case 0x05: cmd_param_get(d, n); break;
-	case 0x06: cmd_default_set(d, n); break;
 	case 0x07: cmd_setting_names(); break;
 	case 0x08: cmd_setting_set(d, n); break;
 	case 0x09: cmd_setting_get(d, n); break;
@@ -1131,24 +1114,16 @@ static void frame(uint8_t code, const uint8_t *d, size_t n)
 		emit1(0x10, SR_OK);
 		break;
 	case 0x11: cmd_ng_list(); break;
-	case 0x12: cmd_default_get(); break;
 	case 0x13: cmd_hex_info(d, n); break;
 	case 0x14: cmd_setting_erase(d, n); break;
 	case 0x15: cmd_hex_checksum(d, n); break;
 	case 0x16: break; /* end command: no reply */
-	case 0x19: cmd_get_sysinfo(); break;
 	case 0x1A: cmd_set_sysinfo(d, n); break;
-	case 0x1C: case 0x1D: {
-		uint8_t b[2]; put_be16(b, (uint32_t)f_int(sp("build_number"), 1));
-		emit(code, b, 2);
-		break;
-	}
 	case 0x1E: cmd_hex_erase(d, n); break;
 	case 0x21: case 0x22: case 0x23: case 0x24: case 0x25: case 0x27: case 0x28: case 0x29: case 0x2A:
 		target_command(code, d, n);
 		break;
 	case 0x26: target_read(); break;
-	case 0x40: cmd_hex_page(d, n); break;
 	default: emit1(code, SR_CMD_UNKNOWN); break;
 	}
 }
@@ -1205,7 +1180,6 @@ EXPORT uint32_t FT_Write(uint32_t handle, const uint8_t *buf, uint32_t n, uint32
 {
 	if (handle == 0) return FT_INVALID_HANDLE;
 	pthread_mutex_lock(&mtx);
-	set_dir(); /* read each time, so a test may switch folders between its cases */
 	v_add(&inq, buf, n);
 	size_t pos = 0;
 	for (;;) {
