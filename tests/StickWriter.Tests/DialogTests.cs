@@ -10,20 +10,6 @@ namespace StickWriter.Tests
     public class DialogTests
     {
         [Fact]
-        public void LicenseFormAcceptsNoCodeAndKeepsTheLicenceCount()
-        {
-            using (LicenseForm form = new LicenseForm())
-            {
-                form.SerialKey = "0123456789ABCDEFGHIapply";
-                form.LicenseCount = 3;
-
-                Assert.False(form.AcceptCode(""));
-                Assert.False(form.AcceptCode("0123456789ABCDEFGHIapply"));
-                Assert.Equal(3, form.LicenseCount);
-            }
-        }
-
-        [Fact]
         public void UnlockFormTakesOnlyTheKeyHeldInTheDefaultSettingFile()
         {
             SETFile setFile = new SETFileCALVILOR();

@@ -10,6 +10,7 @@ using Soldevan.StickWriter.SettingFileSelect;
 using Soldevan.StickWriter.Setup;
 using Soldevan.StickWriter.StickWriterAccess;
 using Xunit;
+using static StickWriter.Tests.DeviceFixture;
 
 namespace StickWriter.Tests
 {
@@ -20,11 +21,11 @@ namespace StickWriter.Tests
     [Collection("Device")]
     public class SettingFileJobTests
     {
-        private readonly string folder;
+        private readonly DeviceFixture device;
 
         public SettingFileJobTests(DeviceFixture device)
         {
-            folder = device.Folder;
+            this.device = device;
         }
 
         // A parameter file of each family, numbered 8100 + family and named after it: Calvilor flows
@@ -53,69 +54,16 @@ namespace StickWriter.Tests
             return prm;
         }
 
-        private static object Work(DoWorkEventHandler job, object argument)
-        {
-            var e = new DoWorkEventArgs(argument);
-            job(null, e);
-            return e.Result;
-        }
-
-        private static void Start() =>
-            Assert.Equal(StickwriterResult.NormalEnd, Work(StickwriterAccess.Instance.GetStartUpData, null));
-
-        private void Licences(int count)
-        {
-            File.WriteAllText(Path.Combine(folder, "licenses"), count.ToString());
-            Start();
-        }
-
-        // What ParameterFileDownLoad checks, then sends, then ParameterFileDownloadCompleted reloads.
-        private static void Register(byte[] prm)
-        {
-            Assert.True(prm.Length == 16 * 1024 && prm[0] <= ParameterFileManager.CompliantPFVer && ParameterFileManager.ParameterFileCrcCheck(prm));
-            var pages = Enumerable.Range(0, 32).Select(i => prm.Skip(i * 512).Take(512).ToArray()).ToList();
-            var data = new ParameterFileDownloadData { PNo = BitConverter.ToUInt32(prm, 6), Data = pages };
-            Assert.Equal(StickwriterResult.NormalEnd, Work(StickwriterAccess.Instance.ParameterFileDownload, data));
-            Assert.Equal(StickwriterResult.NormalEnd, StickwriterInfo.Instance.PrmFileNameListReload().AccessStickWriterResult);
-        }
-
         private static string PrmName(byte[] prm) =>
             StickwriterInfo.Instance.PrmFileNameList.First(p => p.Key == BitConverter.ToUInt32(prm, 6)).Value;
-
-        // SetSettingFileData, then SetFileDownloadCompleted's table refresh.
-        private static void Download(int slot, byte[] set)
-        {
-            Assert.Equal(StickwriterResult.NormalEnd, Work(StickwriterAccess.Instance.SetSettingFileData, new SettingFileDownloadData { No = slot, Data = set }));
-            SettingFileManager.Instance.TableReflesh();
-        }
-
-        private static byte[] Stored(int slot, string name)
-        {
-            byte[] prm = Prm(2);
-            Register(prm);
-            byte[] set = SetupInfoFactroty.Instance.CreateInstance(prm, name).PropertyHolder.ToByteArray();
-            Download(slot, set);
-            return set;
-        }
 
         private static string Row(int slot) =>
             (string)SettingFileManager.Instance.SettingFileDataTable.Rows[slot][SettingFileManager.COL_IDX_SET_FILE_NAME];
 
-        private static string Shown(string box) => MainForm.Instance.Controls.Find(box, true)[0].Text;
-
-        private static void Clear(params int[] slots)
-        {
-            foreach (int slot in slots)
-            {
-                StickwriterAccess.Instance.EraseSettingFile(slot);
-            }
-            SettingFileManager.Instance.TableReflesh();
-        }
-
         [Fact]
         public void ParameterFilesOfEachFamilyAreRegisteredOverwrittenOrRefused()
         {
-            Licences(50);
+            device.Licences(50);
             for (int family = 0; family < 7; family++)
             {
                 byte[] prm = Prm(family);
@@ -132,10 +80,10 @@ namespace StickWriter.Tests
             Assert.Equal("AGAIN.PRM", PrmName(again));
 
             // with every licence in use a new number is refused before it is sent
-            Licences(registered);
+            device.Licences(registered);
             Assert.Equal(ParameterFileRegisterType.New, StickwriterInfo.Instance.GetParameterFileRegisterType(8199));
             Assert.True(StickwriterInfo.Instance.License <= StickwriterInfo.Instance.RegisteredParameterFileNo);
-            Licences(50);
+            device.Licences(50);
 
             // a damaged file is refused
             again[100] ^= 1;
@@ -154,7 +102,7 @@ namespace StickWriter.Tests
         [InlineData(6)]
         public void SetupWritesANewSettingFileToTheChosenSlotAsTheDefault(int family)
         {
-            Licences(50);
+            device.Licences(50);
             byte[] prm = Prm(family);
             Register(prm);
             int slot = 20 + family;
@@ -182,19 +130,19 @@ namespace StickWriter.Tests
             }
             Download(data.No, data.Data);
 
-            Assert.Equal(data.Data, File.ReadAllBytes(Path.Combine(folder, "setting", slot.ToString("D2") + ".set")));
+            Assert.Equal(data.Data, File.ReadAllBytes(Path.Combine(device.Folder, "setting", slot.ToString("D2") + ".set")));
             Assert.Equal(slot, StickwriterInfo.Instance.DefaultSetFileNo);
             Assert.Equal("SETUP" + family, Row(slot));
-            Assert.Equal("SETUP" + family, Shown("SettingFileNameTextBox"));
-            Assert.Equal(PrmName(prm), Shown("ParameterFileNameTextBox"));
-            Assert.Equal("VerifyOnly", Shown("textBoxConfiguration"));
+            Assert.Equal("SETUP" + family, Text("SettingFileNameTextBox"));
+            Assert.Equal(PrmName(prm), Text("ParameterFileNameTextBox"));
+            Assert.Equal("VerifyOnly", Text("textBoxConfiguration"));
             Clear(slot);
         }
 
         [Fact]
         public void DownloadStoresACheckedFileInTheChosenSlotAsTheDefault()
         {
-            Licences(50);
+            device.Licences(50);
             Clear(35);
             byte[] prm = Prm(2);
             Register(prm);
@@ -212,7 +160,7 @@ namespace StickWriter.Tests
             Download(info.No, set);
             Assert.Equal(35, StickwriterInfo.Instance.DefaultSetFileNo);
             Assert.Equal("FIRST", Row(35));
-            Assert.Equal("FIRST", Shown("SettingFileNameTextBox"));
+            Assert.Equal("FIRST", Text("SettingFileNameTextBox"));
 
             // a damaged file and an unknown version are refused
             byte[] bad = (byte[])set.Clone();
@@ -226,9 +174,9 @@ namespace StickWriter.Tests
         [Fact]
         public void UploadSavesTheSlotToTheFileTheSaveDialogNamed()
         {
-            Licences(50);
+            device.Licences(50);
             Clear(36, 37);
-            byte[] set = Stored(36, "UPLOAD");
+            byte[] set = Store(Prm(2), 36, "UPLOAD");
 
             var info = new SelectFileInformation();
             using (var select = new SettingFileSelectionForm(SelectType.Upload, info))
@@ -237,7 +185,7 @@ namespace StickWriter.Tests
                 Assert.True(select.SelectSlot(36, "", ""));
             }
             // the name the selection form's save dialog leaves, as SetFileUploadMenuItemClick reads it
-            MainForm.Instance.saveFileDialog.FileName = Path.Combine(folder, "upload.set");
+            MainForm.Instance.saveFileDialog.FileName = Path.Combine(device.Folder, "upload.set");
             Assert.True(MainForm.Instance.CheckDialogInputFileName());
             Assert.Equal(StickwriterResult.NormalEnd, Work(StickwriterAccess.Instance.GetSettingFileData, info.No));
             Assert.Equal(set, File.ReadAllBytes(MainForm.Instance.saveFileDialog.FileName));
@@ -247,9 +195,9 @@ namespace StickWriter.Tests
         [Fact]
         public void DeleteEmptiesTheSlotAndTheDefaultGoes()
         {
-            Licences(50);
+            device.Licences(50);
             Clear(38, 39);
-            Stored(38, "DELETE");
+            Store(Prm(2), 38, "DELETE");
 
             var info = new SelectFileInformation();
             using (var select = new SettingFileSelectionForm(SelectType.Erase, info))
@@ -262,9 +210,9 @@ namespace StickWriter.Tests
             SettingFileManager.Instance.TableReflesh();
             Start();
             Assert.Equal("", Row(38));
-            Assert.False(File.Exists(Path.Combine(folder, "setting", "38.set")));
+            Assert.False(File.Exists(Path.Combine(device.Folder, "setting", "38.set")));
             Assert.Equal(255, StickwriterInfo.Instance.DefaultSetFileNo);
-            Assert.Equal("", Shown("SettingFileNameTextBox"));
+            Assert.Equal("", Text("SettingFileNameTextBox"));
         }
     }
 }

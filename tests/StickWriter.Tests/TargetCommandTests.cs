@@ -13,6 +13,7 @@ using Soldevan.StickWriter.SettingFileSelect;
 using Soldevan.StickWriter.Setup;
 using Soldevan.StickWriter.StickWriterAccess;
 using Xunit;
+using static StickWriter.Tests.DeviceFixture;
 
 namespace StickWriter.Tests
 {
@@ -30,20 +31,14 @@ namespace StickWriter.Tests
         public TargetCommandTests(DeviceFixture device)
         {
             folder = device.Folder;
-            File.WriteAllText(Path.Combine(folder, "licenses"), "50");
+            device.Licences(50);
             byte[] prm = SetupCalvilorTests.BuildPrm(6);
             prm[0x36] = 1;                                  // RD: the target may be read
             BitConverter.GetBytes(CrcCalculation.CalculateFileCrc(prm)).CopyTo(prm, 2);
-            var e = new DoWorkEventArgs(new ParameterFileDownloadData { PNo = 9, Data = Enumerable.Range(0, 32).Select(i => prm.Skip(i * 512).Take(512).ToArray()).ToList() });
-            StickwriterAccess.Instance.ParameterFileDownload(null, e);
-            Assert.Equal(StickwriterResult.NormalEnd, e.Result);
-            e = new DoWorkEventArgs(new SettingFileDownloadData { No = SetSlot, Data = SetupInfoFactroty.Instance.CreateInstance(prm, "TARGET").PropertyHolder.ToByteArray() });
-            StickwriterAccess.Instance.SetSettingFileData(null, e);
-            Assert.Equal(StickwriterResult.NormalEnd, e.Result);
+            Store(prm, SetSlot, "TARGET");
 
-            string hex = Path.Combine(folder, "program.hex");
-            File.WriteAllLines(hex, new[] { ":080100001032547698BADCFEBF", ":00000001FF" });
-            DeviceFixture.RunWorker(() => StickwriterAccess.Instance.HexFileDownload(HexFileSaveSlotNo.Slot1, MainForm.GetHexFileDownloadData(hex)));
+            string hex = device.Write("program.hex", ":080100001032547698BADCFEBF", ":00000001FF");
+            DownloadHex(HexFileSaveSlotNo.Slot1, hex);
             image = Image(hex);
             if (Directory.Exists(Path.Combine(folder, "target")))
             {
@@ -55,27 +50,23 @@ namespace StickWriter.Tests
         public void Dispose()
         {
             TraceLog.Instance.TraceTextBoxChangedEvent -= Traced;
-            StickwriterAccess.Instance.EraseSettingFile(SetSlot);
+            Clear(SetSlot);
             MainForm.Instance.DefaultSettingFileInformationChangedHandler(null, EventArgs.Empty);
         }
 
         private void Traced(object sender, EventArgs e) => trace.Add((string)sender);
 
-        private static byte[] Image(string path) => MainForm.GetHexFileDownloadData(path).Skip(2).SelectMany(p => p).ToArray();
-
         // What the handlers' worker runs; the result of the command on the target.
         private static StickwriterResult Run(TargetCommandCode command)
         {
-            var e = new DoWorkEventArgs(command);
-            StickwriterAccess.Instance.TargetCommandExecute(null, e);
-            Assert.Equal(StickwriterResult.NormalEnd, ((StickWriterAccessResult)e.Result).AccessStickWriterResult);
+            Assert.Equal(StickwriterResult.NormalEnd, ((StickWriterAccessResult)Work(StickwriterAccess.Instance.TargetCommandExecute, command)).AccessStickWriterResult);
             return TargetCommandResult.StickWriterResult;
         }
 
         private byte[] ReadTarget()
         {
             string path = Path.Combine(folder, "read.s");
-            StickwriterAccess.Instance.DeveiceRead(null, new DoWorkEventArgs(path));
+            Work(StickwriterAccess.Instance.DeveiceRead, path);
             Assert.Equal(StickwriterResult.NormalEnd, TargetCommandResult.StickWriterResult);
             return Image(path);
         }
@@ -84,8 +75,8 @@ namespace StickWriter.Tests
         private static string Click(string handler)
         {
             MethodInfo method = typeof(MainForm).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance);
-            DeviceFixture.RunWorker(() => method.Invoke(MainForm.Instance, new object[] { null, EventArgs.Empty }));
-            return MainForm.Instance.Controls.Find("progressJobNameTextBox", true)[0].Text;
+            RunWorker(() => method.Invoke(MainForm.Instance, new object[] { null, EventArgs.Empty }));
+            return Text("progressJobNameTextBox");
         }
 
         [Fact]
@@ -127,12 +118,12 @@ namespace StickWriter.Tests
                 form.OptionData = option;
                 form.Show();
                 MethodInfo epv = typeof(SerialNumberedEPVForm).GetMethod("epvButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
-                DeviceFixture.RunWorker(() => epv.Invoke(form, new object[] { null, EventArgs.Empty }));
+                RunWorker(() => epv.Invoke(form, new object[] { null, EventArgs.Empty }));
                 Assert.Equal(0x1235u, option.SerialNo);
                 Assert.Equal(new byte[] { 0x34, 0x12 }, ReadTarget().Skip(0x200).Take(2));
 
                 ((RadioButton)form.Controls.Find("decrementRadioButton", true)[0]).Checked = true;
-                DeviceFixture.RunWorker(() => epv.Invoke(form, new object[] { null, EventArgs.Empty }));
+                RunWorker(() => epv.Invoke(form, new object[] { null, EventArgs.Empty }));
                 Assert.Equal(0x1234u, option.SerialNo);
                 Assert.Equal(new byte[] { 0x35, 0x12 }, ReadTarget().Skip(0x200).Take(2));
             }

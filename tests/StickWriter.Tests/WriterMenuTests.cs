@@ -15,6 +15,7 @@ using Soldevan.StickWriter.SettingFileSelect;
 using Soldevan.StickWriter.Setup;
 using Soldevan.StickWriter.StickWriterAccess;
 using Xunit;
+using static StickWriter.Tests.DeviceFixture;
 
 namespace StickWriter.Tests
 {
@@ -22,38 +23,24 @@ namespace StickWriter.Tests
     [Collection("Device")]
     public class WriterMenuTests
     {
-        private readonly string folder;
+        private readonly DeviceFixture device;
 
         public WriterMenuTests(DeviceFixture device)
         {
-            folder = device.Folder;
+            this.device = device;
         }
-
-        private string State(string name) => Path.Combine(folder, name);
-
-        private static object Work(DoWorkEventHandler job, object argument = null)
-        {
-            var e = new DoWorkEventArgs(argument);
-            job(null, e);
-            return e.Result;
-        }
-
-        private static void Start() => Assert.Equal(StickwriterResult.NormalEnd, Work(StickwriterAccess.Instance.GetStartUpData));
-
-        private static string Text(Control form, string name) => form.Controls.Find(name, true)[0].Text;
 
         [Fact]
         public void LicenceDialogShowsTheWritersKeyAndCountsAndTheCountStays()
         {
-            File.WriteAllText(State("licenses"), "7");
-            Start();
+            device.Licences(7);
             StickwriterInfo info = StickwriterInfo.Instance;
             // As LicenseCodeMenuItemClick fills the dialog; it accepts no code, so nothing is sent.
             using (var form = new LicenseForm { SerialKey = info.SerialNo.Replace("-", "") + "apply", EntryCount = info.RegisteredParameterFileNo, LicenseCount = info.License })
             {
-                Assert.Equal(info.SerialNoWithoutHyphen + "apply", Text(form, "serialKeyValueLabel"));
-                Assert.Equal("7", Text(form, "licenseCountValueLabel"));
-                Assert.Equal(info.RegisteredParameterFileNo.ToString(), Text(form, "entryCountValueLabel"));
+                Assert.Equal(info.SerialNoWithoutHyphen + "apply", Text("serialKeyValueLabel", form));
+                Assert.Equal("7", Text("licenseCountValueLabel", form));
+                Assert.Equal(info.RegisteredParameterFileNo.ToString(), Text("entryCountValueLabel", form));
                 Assert.False(form.AcceptCode("0000-0000"));
             }
             Start();
@@ -63,7 +50,7 @@ namespace StickWriter.Tests
         [Fact]
         public void NgLogListsTheWritersCodesWithTheirMessagesAndAnEmptyLogHasNone()
         {
-            File.WriteAllLines(State("ng_list"), new[] { "0028", "000F" });
+            File.WriteAllLines(device.State("ng_list"), new[] { "0028", "000F" });
             var codes = (List<ushort>)((StickWriterAccessResult)Work(StickwriterAccess.Instance.GetNgLog)).ReturnObject;
             Assert.Equal(new ushort[] { 0x0028, 0x000F }, codes);
             using (var form = new LogHistoryForm(codes))
@@ -75,7 +62,7 @@ namespace StickWriter.Tests
             }
 
             // LogHistoryUploadCompleted opens the form only for a non-empty list.
-            File.WriteAllText(State("ng_list"), "");
+            File.WriteAllText(device.State("ng_list"), "");
             var empty = (StickWriterAccessResult)Work(StickwriterAccess.Instance.GetNgLog);
             Assert.Equal(StickwriterResult.NormalEnd, empty.AccessStickWriterResult);
             Assert.Empty((List<ushort>)empty.ReturnObject);
@@ -86,7 +73,7 @@ namespace StickWriter.Tests
         {
             FieldInfo option = typeof(MainForm).GetField("m_option", BindingFlags.NonPublic | BindingFlags.Instance);
             var before = (OptionObject)option.GetValue(MainForm.Instance);
-            string path = State("option.xml");
+            string path = device.State("option.xml");
             try
             {
                 using (var form = new OptionForm { OptionData = before })
@@ -110,15 +97,9 @@ namespace StickWriter.Tests
         public void SecureModeGoesOnWithAKeyOffWithItAndIgnoreWipesSlotsAndSetting()
         {
             // A default setting file, as Setup leaves it, and a program in hex slot 3.
-            File.WriteAllText(State("licenses"), "50");
-            byte[] prm = SetupCalvilorTests.BuildPrm(6);
-            var pages = Enumerable.Range(0, 32).Select(i => prm.Skip(i * 512).Take(512).ToArray()).ToList();
-            Assert.Equal(StickwriterResult.NormalEnd, Work(StickwriterAccess.Instance.ParameterFileDownload, new ParameterFileDownloadData { PNo = 9, Data = pages }));
-            byte[] set = SetupInfoFactroty.Instance.CreateInstance(prm, "SECURE").PropertyHolder.ToByteArray();
-            Assert.Equal(StickwriterResult.NormalEnd, Work(StickwriterAccess.Instance.SetSettingFileData, new SettingFileDownloadData { No = 42, Data = set }));
-            string hex = State("secure.hex");
-            File.WriteAllLines(hex, new[] { ":040000001122334452", ":00000001FF" });
-            DeviceFixture.RunWorker(() => StickwriterAccess.Instance.HexFileDownload(HexFileSaveSlotNo.Slot3, MainForm.GetHexFileDownloadData(hex)));
+            device.Licences(50);
+            Store(SetupCalvilorTests.BuildPrm(6), 42, "SECURE");
+            DownloadHex(HexFileSaveSlotNo.Slot3, device.Write("secure.hex", ":040000001122334452", ":00000001FF"));
 
             FieldInfo field = typeof(MainForm).GetField("defaultSetupInformation", BindingFlags.NonPublic | BindingFlags.Instance);
             Func<SETFile> current = () => ((SetupInfo)field.GetValue(MainForm.Instance))?.SETFile;
@@ -127,7 +108,7 @@ namespace StickWriter.Tests
             {
                 current().scMode = on;
                 current().SetScByte(key);
-                Assert.Equal(StickwriterResult.NormalEnd, Work(StickwriterAccess.Instance.SetSettingFileData, new SettingFileDownloadData { No = StickwriterInfo.Instance.DefaultSetFileNo, Data = current().ToByteArray() }));
+                Download(StickwriterInfo.Instance.DefaultSetFileNo, current().ToByteArray());
                 Start();
             };
 
@@ -149,7 +130,7 @@ namespace StickWriter.Tests
             Assert.Null(current());
             Assert.Equal(255, StickwriterInfo.Instance.DefaultSetFileNo);
             Assert.Equal("", HexFileManager.Instance.GetFileName(HexFileSaveSlotNo.Slot3));
-            Assert.False(File.Exists(State("setting/42.set")));
+            Assert.False(File.Exists(device.State("setting/42.set")));
         }
 
         [Fact]
@@ -166,8 +147,7 @@ namespace StickWriter.Tests
                 lines.Add(":" + BitConverter.ToString(record).Replace("-", "") + ((byte)-record.Sum(b => b)).ToString("X2"));
             }
             lines.Add(":00000001FF");
-            string path = State("firmware.hex");
-            File.WriteAllLines(path, lines);
+            string path = device.Write("firmware.hex", lines.ToArray());
 
             // What FirmwareUpdateMenuItemClick reads and sends: the block, in 512-byte pages.
             Assert.Equal(Devices.JG3, StickwriterInfo.Instance.Device);
@@ -179,7 +159,7 @@ namespace StickWriter.Tests
 
             var result = (StickWriterAccessResult)Work(StickwriterAccess.Instance.FirmWareVersionUp, pages);
             Assert.Equal(StickwriterResult.NormalEnd, result.AccessStickWriterResult);
-            Assert.Equal(pages.SelectMany(p => p), File.ReadAllBytes(State("firmware.bin")));
+            Assert.Equal(pages.SelectMany(p => p), File.ReadAllBytes(device.State("firmware.bin")));
             Start();
         }
 
@@ -188,15 +168,15 @@ namespace StickWriter.Tests
         {
             Start();
             AboutForm.Instance.Initialize();
-            Assert.Equal("Program version " + typeof(MainForm).Assembly.GetName().Version, Text(AboutForm.Instance, "programVersionLabel"));
-            Assert.Equal("Firmware version " + StickwriterInfo.Instance.FwVersion, Text(AboutForm.Instance, "firmwareVersionLabel"));
+            Assert.Equal("Program version " + typeof(MainForm).Assembly.GetName().Version, Text("programVersionLabel", AboutForm.Instance));
+            Assert.Equal("Firmware version " + StickwriterInfo.Instance.FwVersion, Text("firmwareVersionLabel", AboutForm.Instance));
         }
 
         [Fact]
         public void ExitSendsTheEndCommand()
         {
             // The form's closing sends it; the writer's frames show it arrived.
-            string trace = State("end-trace.txt");
+            string trace = device.State("end-trace.txt");
             Environment.SetEnvironmentVariable("STICKWRITER_STANDIN_TRACE", trace);
             try
             {
