@@ -205,11 +205,11 @@ namespace Soldevan.StickWriter.ComponentModel
 		/// </summary>
 		public override void SetValue(object component, object value)
 		{
-			System.Type type = value.GetType();
+			System.Type type = (value != null) ? value.GetType() : null;
 
 			// Values whose type name differs from the component's type name go through ConvertTo
 			// before being stored.
-			if (component.GetType().ToString() != value.GetType().ToString())
+			if (value != null && component.GetType().ToString() != value.GetType().ToString())
 			{
 				value = ConvertTo(component, value);
 			}
