@@ -1,3 +1,5 @@
+using System;
+
 namespace Soldevan.StickWriter.HexFileManagement.HexFileConverter
 {
     /// <summary>
@@ -10,15 +12,15 @@ namespace Soldevan.StickWriter.HexFileManagement.HexFileConverter
         /// </summary>
         public static void Fill(byte[] data, byte value)
         {
-            Fill(data, 0, value);
+            Fill(data, data.Length, value);
         }
 
         /// <summary>
-        /// Sets the bytes of data from startIndex to the end to value.
+        /// Sets the last count bytes of data to value; a count past the length sets them all.
         /// </summary>
-        public static void Fill(byte[] data, int startIndex, byte value)
+        public static void Fill(byte[] data, int count, byte value)
         {
-            for (int i = startIndex; i < data.Length; i++)
+            for (int i = Math.Max(0, data.Length - count); i < data.Length; i++)
             {
                 data[i] = value;
             }

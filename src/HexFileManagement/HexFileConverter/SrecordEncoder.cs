@@ -103,7 +103,7 @@ namespace Soldevan.StickWriter.HexFileManagement.HexFileConverter
                         binaryData.EndAddress = addressArray[i];
 
                         // 例外処理1
-                        if (binaryData.StartAddress >= binaryData.EndAddress)
+                        if (binaryData.StartAddress > binaryData.EndAddress)
                         {
                             // これ以上バイナリデータを格納しない
                             break;
@@ -115,9 +115,9 @@ namespace Soldevan.StickWriter.HexFileManagement.HexFileConverter
                             break;
                         }
 
-                        // Only pairs with start < end and start not UInt32.MaxValue get here; the
-                        // first pair failing that ends collection and later pairs are ignored, so
-                        // a one-byte range (start == end) also ends the list.
+                        // Only pairs with start <= end and start not UInt32.MaxValue get here; the
+                        // first pair failing that ends collection and later pairs are ignored; a
+                        // one-byte range (start == end) is kept.
                         buffer.Add(binaryData);
                     }
 
@@ -135,8 +135,8 @@ namespace Soldevan.StickWriter.HexFileManagement.HexFileConverter
                         // bytes.
                         buffer[i].BinaryDatas = new byte[allocSize];
 
-                        // When fewer bytes remain than the range needs, nothing is copied and
-                        // BinaryDataManager.Fill is called with 0xFF instead.
+                        // When fewer bytes remain than the range needs, the remaining bytes are
+                        // copied and BinaryDataManager.Fill is called with 0xFF for the rest.
                         if (data.Length - binaryPos >= buffer[i].BinaryDatas.Length)
                         {
                             // アドレス幅からバイナリデータを取得
@@ -146,6 +146,12 @@ namespace Soldevan.StickWriter.HexFileManagement.HexFileConverter
                         }
                         else
                         {
+                            if (data.Length > binaryPos)
+                            {
+                                System.Buffer.BlockCopy(data, (int)binaryPos,
+                                    buffer[i].BinaryDatas, 0,
+                                    data.Length - (int)binaryPos);
+                            }
                             // 残りはFillで1で埋める
                             BinaryDataManager.Fill(buffer[i].BinaryDatas, 
                                 (int)(buffer[i].BinaryDatas.Length - 
@@ -225,13 +231,13 @@ namespace Soldevan.StickWriter.HexFileManagement.HexFileConverter
                     break;
             }
             #region Convert Motorola Record
-            // Records are written until writeAddress reaches EndAddress; each takes maxPerRecord
+            // Records are written until writeAddress passes EndAddress; each takes maxPerRecord
             // bytes, or whatever is left past Position for the last chunk.
             foreach (BinaryData convertData in convertDatas)
             {
                 // 走査Address
                 for (uint writeAddress = convertData.StartAddress.Value;
-                     writeAddress < convertData.EndAddress;
+                     writeAddress <= convertData.EndAddress;
                      writeAddress += maxPerRecord)
                 {
                     // The chunk picked here sets the length byte: address bytes + data + 1
