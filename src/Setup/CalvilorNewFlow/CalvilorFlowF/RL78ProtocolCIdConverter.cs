@@ -20,8 +20,9 @@ namespace Soldevan.StickWriter.Setup.CalvilorNewFlow.CalvilorFlowF
             if (sourceType == typeof(string))
             {
                 // The string checked here is context.Instance, not the incoming value; a
-                // non-string instance gives null here.
-                string value = context.Instance as string;
+                // non-string instance is treated as empty here.
+                ret = true;
+                string value = (context != null ? context.Instance as string : null) ?? string.Empty;
 
                 // The scan stops at the first character that is not a hex digit.
                 for (int index = 0; index < value.Length; index++)
@@ -49,7 +50,7 @@ namespace Soldevan.StickWriter.Setup.CalvilorNewFlow.CalvilorFlowF
 
             if (value.GetType() == typeof(string))
             {
-                return true;
+                return value;
             }
             else
             {
