@@ -411,10 +411,11 @@ namespace Soldevan.StickWriter.Setup
 				idxMax = (ushort)(signature.PMEMBO + signature.PBLOCK);
 			}
 
-			for (ushort i = index; i < idxMax; i += (ushort)step)
+			ushort no = 0;
+			for (ushort i = index; i < idxMax; i += (ushort)step, no += (ushort)step)
 			{
 				// ブロックを文字列に変換してコレクションに保持する
-				col.Add(i.ToString("000") + ":"
+				col.Add(no.ToString("000") + ":"
 					+ memoryBlock[i].ToString("X6"));
 			}
 
