@@ -55,9 +55,12 @@ namespace Soldevan.StickWriter.Setup {
                     startBlockNo = this.GetBlockNoExtraction(start);
                     ReadOnlyCollection<string> cbox = this.GetEndBlockCollection(1);
                     // In data mode with noAccessAllow, the last item is "None", so Count - 2 is
-                    // the last real block. This applies when the range was "None" and a start is
-                    // now picked.
-                    endBlockNo = cbox.Count - 2;
+                    // the last real block; otherwise Count - 1 is. This applies when the range was
+                    // "None" and a start is now picked.
+                    endBlockNo = cbox.Count - 1;
+                    if ((useBlkType == UseBlockType.DATA_TYPE) && (noAccessAllow == true)) {
+                        endBlockNo--;
+                    }
                     end = cbox[endBlockNo];
                 } else {
                     start = value;
@@ -308,9 +311,10 @@ namespace Soldevan.StickWriter.Setup {
             } else {
                 for (ushort i = sig.DMEMBO, j = 0; i < (ushort)(sig.DMEMBO + sig.DBLOCK); i += (ushort)step, j+= (ushort)step) {
                     if (j == 0x0000) {
-                        // The first data block's start is the end address at index DBLOCK - 1
-                        // minus DMEMSIZE. For example, 0x0F1FFF - 0x2000 gives "000:0EFFFF".
-                        uint mem = dMemory[sig.DBLOCK - 1] - sig.DMEMSIZE;
+                        // The first data block's start is the end address of the device's last
+                        // data block (index DMEMBO + DBLOCK - 1) minus DMEMSIZE plus one. For
+                        // example, 0x0F1FFF - 0x2000 + 1 gives "000:0F0000".
+                        uint mem = dMemory[sig.DMEMBO + sig.DBLOCK - 1] - sig.DMEMSIZE + 1;
                         string str = string.Format("000:{0}", mem.ToString("X6"));
                         items.Add(str);
                     } else {
