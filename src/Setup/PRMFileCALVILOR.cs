@@ -712,7 +712,7 @@ namespace Soldevan.StickWriter.Setup
         /// <summary>
         /// Parameter block Table
         /// </summary>
-        private static readonly int PARAMETER_BLOCK_COUNT = 0xd;
+        private static readonly int PARAMETER_BLOCK_COUNT = (0x21C0 - INDEX_PARAMETERFILE_PARAMETERBLOCKTABLE_PARAMETER) / (PARAMETERBLOCKTABLE_PARAMETER_COUNT * 4);
 
         /// <summary>
         /// Parameter block Table
@@ -1098,7 +1098,7 @@ namespace Soldevan.StickWriter.Setup
                     for (int ii = 0; ii < PARAMETERBLOCKTABLE_PARAMETER_COUNT; ii++)
                     {
                         // Row-major layout with 100 four-byte values per block: block 2, value 5
-                        // is at 0x1B80 + 2*400 + 20 = 0x1EB4; the 13 blocks end at 0x21C0, where
+                        // is at 0x1B80 + 2*400 + 20 = 0x1EB4; the 4 blocks end at 0x21C0, where
                         // the normal-mode table starts.
                         int iIdx = i * PARAMETERBLOCKTABLE_PARAMETER_COUNT * 4 + INDEX_PARAMETERFILE_PARAMETERBLOCKTABLE_PARAMETER + 4 * ii;
                         this.parameterBlock[i, ii] = BitConverter.ToUInt32(paramData, iIdx);
