@@ -700,6 +700,8 @@ namespace Soldevan.StickWriter.Setup
                 this.bpsDef = BitConverter.ToUInt32(paramData, INDEX_BPSDEF);
                 // 外部電源電圧初期値
                 this.vddDef = (VolTageType)paramData[INDEX_VDDDEF];
+                // 通信モード初期値
+                this.comDef = paramData[INDEX_COMDEF];
             }
             catch (Exception e)
             {
@@ -1010,7 +1012,7 @@ namespace Soldevan.StickWriter.Setup
         protected static readonly int INDEX_BPSDEF = INDEX_PARAMETERFILE_GLOBAL_BASE + 56;
         protected static readonly int INDEX_VDDDEF = INDEX_PARAMETERFILE_GLOBAL_BASE + 60;
         /// <summary>
-        /// COMDEF is declared, but no parser shown here reads it, so comDef keeps its default of 0.
+        /// COMDEF is a single byte read into comDef by the global parameter parser.
         /// </summary>
         protected static readonly int INDEX_COMDEF = INDEX_PARAMETERFILE_GLOBAL_BASE + 61;
 
