@@ -1527,14 +1527,14 @@ namespace Soldevan.StickWriter.Setup
             {
                 GetSckMax(out start, out end);
                 index = GetSckCur(start, end, (Int32)settingFile.Sck);
-                Speed = sckStringTable[index];
+                Speed = sckStringTable[start + index];
                 return;
             }
 
             GetBpsMax(out start, out end);
             index = GetBpsCur(start, end, (Int32)settingFile.Bps);
             // Same text as BaudRateUnitString, for example "115200 bps".
-            Speed = String.Format("{0:D1} bps", baudrateTable[index]);
+            Speed = String.Format("{0:D1} bps", baudrateTable[start + index]);
         }
 
         #region 絶対に変更しない箇所
@@ -2089,7 +2089,7 @@ namespace Soldevan.StickWriter.Setup
 
             List<String> speeds = new List<String>();
 
-            for (Int32 i = start; i <= cnt; i++)
+            for (Int32 i = start; i <= start + cnt; i++)
             {
                 speeds.Add(sckStringTable[i]);
             }
@@ -2192,7 +2192,7 @@ namespace Soldevan.StickWriter.Setup
 
             List<String> speeds = new List<String>();
 
-            for (Int32 i = start; i <= cnt; i++)
+            for (Int32 i = start; i <= start + cnt; i++)
             {
                 String s = String.Format(BaudRateUnitString, baudrateTable[i]);
                 speeds.Add(s);
@@ -2237,7 +2237,7 @@ namespace Soldevan.StickWriter.Setup
             Int32 i;
             Int32 ret;
 
-            // ret counts from 0 at start. When no entry matches, the result is end + 1.
+            // ret counts from 0 at start. When no entry matches, start + ret is end + 1.
             Int32 cnt = end - start;
 
             if (cnt <= 0 || start == end)
@@ -2247,14 +2247,14 @@ namespace Soldevan.StickWriter.Setup
 
             if (cnt > 0)
             {
-                for (i = start, ret = 0; i <= cnt; i++, ret++)
+                for (i = start, ret = 0; i <= start + cnt; i++, ret++)
                 {
                     if (dstSck == sckTable[i])
                     {
                         break;
                     }
                 }
-                if (i > cnt) ret = (end + 1);
+                if (i > start + cnt) ret = (end + 1 - start);
             }
             else
             {
@@ -2280,14 +2280,14 @@ namespace Soldevan.StickWriter.Setup
 
             if (cnt > 0 || start == end)
             {
-                for (i = start, ret = 0; i <= cnt; i++, ret++)
+                for (i = start, ret = 0; i <= start + cnt; i++, ret++)
                 {
                     if (dstBps == baudrateTable[i])
                     {
                         break;
                     }
                 }
-                if (i > cnt) ret = 0;
+                if (i > start + cnt) ret = 0;
             }
             else
             {
