@@ -1008,7 +1008,7 @@ namespace Soldevan.StickWriter.Setup
             List<string> retColle = new List<string>();
 
             // Item generation.
-            for (int i = tableUpperPos; i <= itemCount; i++)
+            for (int i = tableUpperPos; i <= Math.Min(tableUpperPos + itemCount, baudrateTable.Length - 1); i++)
             {
                 string item = string.Format(BaudRateUnitString, baudrateTable[i]);
                 retColle.Add(item);
@@ -1285,7 +1285,8 @@ namespace Soldevan.StickWriter.Setup
             }
 
             // Multi
-            if (int.Parse(this.supplyOscllator.MultipleRate) > 0)
+            byte multiValue;
+            if (byte.TryParse(this.supplyOscllator.MultipleRate, out multiValue) && multiValue > 0)
             {
                 this.settingFile.Multi = byte.Parse(this.supplyOscllator.MultipleRate);
             }
@@ -1783,6 +1784,7 @@ namespace Soldevan.StickWriter.Setup
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
