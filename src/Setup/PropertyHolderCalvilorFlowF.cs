@@ -1170,7 +1170,7 @@ namespace Soldevan.StickWriter.Setup {
             // 後半からの検索するのを実装するのは、面倒なので、
             // 基本形の前から検索により取得している。
             int ii = GetBpsCur(start, end, (int)this.settingFile.Bps);
-            this.Speed = string.Format("{0:D1} bps", baudrateTable[ii]);
+            this.Speed = string.Format("{0:D1} bps", baudrateTable[start + ii]);
         }
 
         /// <summary>
@@ -1252,15 +1252,13 @@ namespace Soldevan.StickWriter.Setup {
 
             }
             // 独自実装。
-            // 問題あり。特殊実装では機能してるようだが、必ずしも機能していない。
-            // nSelectedBpsが４やスタートが範囲外であれば、なにも表示されない。
             if(bpscount > 0 || start == end) {
-                for(i = start, j = 0;i <= bpscount;i++, j++) {
+                for(i = start, j = 0;i <= start + bpscount;i++, j++) {
                     if(dstBps == baudrateTable[i]) {
                         break;
                     }
                 }
-                if(i > bpscount) {
+                if(i > start + bpscount) {
                     //エラー（見つかりませんでした）
                     // 1ビットのみ(通常通り)サポートの場合(baudrateStart == baudrateEnd)
                     // なし
@@ -1386,7 +1384,7 @@ namespace Soldevan.StickWriter.Setup {
             }
 
             List<string> uartItemList = new List<string>();
-            for(int bpsIndex = startIndex;bpsIndex <= fromto;bpsIndex++) {
+            for(int bpsIndex = startIndex;bpsIndex <= Math.Min(startIndex + fromto, baudrateTable.Length - 1);bpsIndex++) {
                 string baudRate = string.Format(BaudRateUnitString, baudrateTable[bpsIndex]);
                 uartItemList.Add(baudRate);
             }
@@ -1876,8 +1874,7 @@ namespace Soldevan.StickWriter.Setup {
             // Loads every property from settingFile. isSetting is raised first, so the
             // ID-authentication, connection and extra-option setters raise no change events for
             // values read from the file. The finally lowers it again even when a step throws. Any
-            // exception ends loading at that step and is swallowed here, so the properties after
-            // it keep what they held before.
+            // exception ends loading at that step and is passed on to the caller.
             try {
                 this.isSetting = true;
                 // Must run first. It sets targetDevice and NowSigNo, and the data-area check below
@@ -2029,6 +2026,7 @@ namespace Soldevan.StickWriter.Setup {
                 CustomWaitTime = waitTime.ToString();
             }
             catch(Exception) {
+                throw;
             }
             finally {
                 this.isSetting = false;
