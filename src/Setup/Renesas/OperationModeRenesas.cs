@@ -160,7 +160,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
                 this.operationAreaType = value;
                 ReadOnlyCollection<string> tStart = GetStartBlockCollection( 1 );
                 this.start = tStart[0];
-                this.startBlockNo = 0;
+                this.startBlockNo = this.GetBlockNoExtraction( this.start );
                 ReadOnlyCollection<string> tEnd = GetEndBlockCollection( 1 );
                 this.endBlockNo = (tEnd.Count - 1);
                 // IDチェックせず書かない場合
@@ -169,6 +169,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
                     this.endBlockNo --;
                 }
                 this.end = tEnd[this.endBlockNo];
+                this.endBlockNo = this.GetBlockNoExtraction( this.end );
                 if ( value == OperationAreaType.Chip )
                 {
                     this.SetReadOnlyProperty( "End", true );
@@ -215,7 +216,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
                 this.selectedDeviceNo = value;
                 ReadOnlyCollection<string> tStart = GetStartBlockCollection( 1 );
                 this.start = tStart[0];
-                this.startBlockNo = 0;
+                this.startBlockNo = this.GetBlockNoExtraction( this.start );
                 ReadOnlyCollection<string> tEnd = GetEndBlockCollection( 1 );
                 this.endBlockNo = ( tEnd.Count - 1 );
                 // IDチェックせず書かない場合
@@ -224,6 +225,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
                     this.endBlockNo --;
                 }
                 this.end = tEnd[this.endBlockNo];
+                this.endBlockNo = this.GetBlockNoExtraction( this.end );
             }
         }
 
@@ -312,11 +314,11 @@ namespace Soldevan.StickWriter.Setup.Renesas
             {                
                 ReadOnlyCollection<string> st = this.GetStartBlockCollection( 1 );
                 // The program block numbers are absolute, and the program list starts at PSB, so
-                // indexing by PSB only lines up when the device's PSB is 0.
-                this.start = st[( int )sigInfo.PSB];
+                // the list index is the offset from the device's PSB.
+                this.start = st[( int )sigInfo.PSB - parameterFile.Signature[sigInfo.SigNo].PSB];
                 this.startBlockNo = sigInfo.PSB;
                 ReadOnlyCollection<string> ed = this.GetEndBlockCollection( 1 );
-                this.end = ed[( int )sigInfo.PEB];
+                this.end = ed[( int )sigInfo.PEB - parameterFile.Signature[sigInfo.SigNo].PSB];
                 this.endBlockNo = sigInfo.PEB;
                 return;
             }
