@@ -145,7 +145,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
 
         /// <summary>
         /// The list is built from the parameter file's Mul1 on first read and kept afterwards. A
-        /// later SetPropertyData does not rebuild it.
+        /// later SetPropertyData clears it, so the next read rebuilds it.
         /// </summary>
         private List<int> multipleRateCpuList;
 
@@ -1559,6 +1559,8 @@ namespace Soldevan.StickWriter.Setup.Renesas
             // InvalidOperationException.
             this.parameterFile = prmFile as PRMFileGenericBoot;
             this.settingFile = setFile as SETFileGenericBoot;
+            this.multipleRateCpuList = null;
+            this.multipleRatePeripheralList = null;
             this.referenceSettingFile();
         }
 
@@ -2220,7 +2222,8 @@ namespace Soldevan.StickWriter.Setup.Renesas
             // time.
             this.settingFile.ParameterBlockTwm[1] =
                 this.parameterFile.ParameterBlockTwm[1] + uint.Parse(this.customResetTime);
-            this.settingFile.ParameterBlockTwm[2] += uint.Parse(this.customWaitTime);
+            this.settingFile.ParameterBlockTwm[2] =
+                this.parameterFile.ParameterBlockTwm[2] + uint.Parse(this.customWaitTime);
         }
 
         /// <summary>
@@ -2253,6 +2256,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
             // Example: LockBitInfo {0,1,0,1} gives {E1, E3, 0, 0}. The loop runs to
             // LockBitAddress.Length, so LockBitInfo and blockEAddr need at least that many
             // entries.
+            Array.Clear(this.settingFile.LockBitAddress, 0, this.settingFile.LockBitAddress.Length);
             for (int i = 0; i < this.settingFile.LockBitAddress.Length; i++)
             {
                 if (this.settingFile.LockBitInfo[i] == 1)
