@@ -826,8 +826,8 @@ namespace Soldevan.StickWriter.Setup.Renesas
 		public ReadOnlyCollection<int> MultipleRateCpuCollection
 		{
 			get{
-				// The list is built once from the parameter file present at first read and then
-				// reused. Zero bytes in Mul1 are skipped.
+				// The list is built from the parameter file present at first read and reused until
+				// SetPropertyData clears it. Zero bytes in Mul1 are skipped.
 				if(multipleRateCpuList == null){
 					multipleRateCpuList = new List<int>();
 
@@ -1378,6 +1378,8 @@ namespace Soldevan.StickWriter.Setup.Renesas
 			// GenericBootMode2 classes for the loading below to work.
 			parameterFile = prmFile as PRMFileGenericBootMode2;
 			settingFile   = setFile   as SETFileGenericBootMode2;
+			multipleRateCpuList = null;
+			multipleRatePeripheralList = null;
 
 			referenceSettingFile();
 		}
@@ -1694,10 +1696,10 @@ namespace Soldevan.StickWriter.Setup.Renesas
 			// Target Voltage Range
 			if(settingFile.Vst == FunctionSupportState.Support){
 				if(volTageType == VolTageType.Output5V){
-					// When Vst is supported, 5 V output always saves Vstf as Support and 3.3 V
-					// always as NotSupport. Only the target-supplied voltage follows
+					// When Vst is supported, 5 V output saves Vstf from TargetVoltageRange and
+					// 3.3 V always as NotSupport. The target-supplied voltage also follows
 					// TargetVoltageRange.
-					settingFile.Vstf = FunctionSupportState.Support;
+					settingFile.Vstf = (TargetVoltageRange == YesNoType.Yes ? FunctionSupportState.Support : FunctionSupportState.NotSupport);
 				}
 				else if(volTageType == VolTageType.Output33V){
 					settingFile.Vstf = FunctionSupportState.NotSupport;
@@ -1950,8 +1952,8 @@ namespace Soldevan.StickWriter.Setup.Renesas
 			// TWM
 			settingFile.ParameterBlockTwm[1] = parameterFile.ParameterBlockTwm[1] + uint.Parse(this.CustomResetTime);
 			// Twm[1] is rebuilt on each save from the parameter file's value plus the reset time.
-			// Twm[2] adds the wait time to whatever settingFile already holds.
-			settingFile.ParameterBlockTwm[2] += uint.Parse(this.CustomWaitTime);
+			// Twm[2] is rebuilt likewise from the parameter file's value plus the wait time.
+			settingFile.ParameterBlockTwm[2] = parameterFile.ParameterBlockTwm[2] + uint.Parse(this.CustomWaitTime);
 		}
 		
 
@@ -2107,8 +2109,10 @@ namespace Soldevan.StickWriter.Setup.Renesas
 		public bool cheakErrorMargin()
 		{
 			double upperlimitErrProp = ERROR_MARGIN_MAX;
-			// Only the number before the first space of ErrorMargin is checked.
-			string marginStr = this.ErrorMargin.Substring(0 , this.ErrorMargin.IndexOf(' '));
+			// Only the number before the first space of ErrorMargin is checked; "0.0" has no space
+			// and is parsed whole.
+			int spaceIndex = this.ErrorMargin.IndexOf(' ');
+			string marginStr = spaceIndex >= 0 ? this.ErrorMargin.Substring(0 , spaceIndex) : this.ErrorMargin;
 			double tmpMargin;
 			if( double.TryParse(marginStr , out tmpMargin) == false ){
 				return false;
