@@ -401,7 +401,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
             {
                 settingFileName = settingFile.SfName;
                 parameterFileName = settingFile.PfName;
-                TargetDevice = parameterFile.Signature[settingFile.SigNo].DeviceName;
+                TargetDevice = parameterFile.Signature[settingFile.SigNo].DeviceName.Trim('\0');
             }
             catch (Exception ex)
             {
