@@ -1215,11 +1215,9 @@ namespace Soldevan.StickWriter.Setup.Renesas
                 Array.Copy(Sg2Time.ToByteArray(time), 0, settingfileByte, INDEX_TWU + i * 4, 4);
             }
            
-            // Block addresses are written from the parameter file's table selected by the
-            // signature's BATN, not from the blockAddr field, so edits to BlockAddr are not saved
-            // by this method. The returned table must hold at least NUMBER_OF_BLOCK_ADDRESS (256)
-            // entries or the loop throws.
-            uint[] bAddr = this.paramData.GetEBlockAddr(this.signature.BATN);
+            // Block addresses are written from the blockAddr field, which must hold at least
+            // NUMBER_OF_BLOCK_ADDRESS (256) entries or the loop throws.
+            uint[] bAddr = this.blockAddr;
             byte[] strBAddr;
             for (int i = 0; i < NUMBER_OF_BLOCK_ADDRESS; i++)
             {
@@ -1247,9 +1245,8 @@ namespace Soldevan.StickWriter.Setup.Renesas
                 settingfileByte[INDEX_LOCKBIT_INFO_ADDRESS + i * 4 + 3] = strBAddr[3];
             }
 
-            // The CRC is computed over the image while the CRC slot still holds the previous sCrc
-            // value written earlier in this method, and before the SC mode byte and SC bytes are
-            // written, so a reader must reproduce that same state to check it.
+            // The CRC leaves out the CRC slot and is computed before the SC mode byte and SC bytes
+            // are written, so a reader must reproduce that same state to check it.
             this.SCrc = CrcCalculation.CalculateFileCrc(settingfileByte);
             settingfileByte[INDEX_SCRC] = (byte)sCrc;
             settingfileByte[INDEX_SCRC + 1] = (byte)(sCrc >> 8);
