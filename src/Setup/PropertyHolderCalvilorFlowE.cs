@@ -1549,7 +1549,7 @@ namespace Soldevan.StickWriter.Setup
                 this.settingFile.DEBLOCK = this.parameterFile.SignatureSetting[sigNo].DBLOCK;
 
                 // The start address of the data memory acquired with the decimal number.
-                this.settingFile.DSADD = this.parameterFile.DataMemoryBlock[this.parameterFile.SignatureSetting[sigNo].DBLOCK - 1]  - this.parameterFile.SignatureSetting[sigNo].DMEMSIZE;
+                this.settingFile.DSADD = this.parameterFile.DataMemoryBlock[this.parameterFile.SignatureSetting[sigNo].DBLOCK - 1]  - this.parameterFile.SignatureSetting[sigNo].DMEMSIZE + 1;
             }
             else
             {

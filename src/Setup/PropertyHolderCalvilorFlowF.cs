@@ -1741,10 +1741,10 @@ namespace Soldevan.StickWriter.Setup {
                 }
 
                 // The data area's start address is the DataMemoryBlock entry of its last block
-                // (DBLOCK is one-based here) minus the data size. DBLOCK must be at least 1 on
-                // this path.
+                // (DBLOCK is one-based here) minus the data size plus one. DBLOCK must be at least
+                // 1 on this path.
                 settingFile.DSADD = this.parameterFile.DataMemoryBlock[parameterFile.SignatureSetting[sigNo].DBLOCK - 1]
-                                    - parameterFile.SignatureSetting[sigNo].DMEMSIZE;
+                                    - parameterFile.SignatureSetting[sigNo].DMEMSIZE + 1;
 
             }
             else {

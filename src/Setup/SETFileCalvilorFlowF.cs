@@ -1718,8 +1718,8 @@ namespace Soldevan.StickWriter.Setup
 					this.dataEndBlock = (ushort)(this.paramData.SignatureSetting[sigNumber].DBLOCK - 1);
 					// The data start address is counted back from the end of the last data block
 					// by the memory size. For example, an end of 0x0F1FFF with size 0x1000 gives
-					// 0x0F0FFF.
-					this.dataStartAddress = this.paramData.DataMemoryBlock[this.dataEndBlock] - (uint)this.dataMemorySize;
+					// 0x0F1000.
+					this.dataStartAddress = this.paramData.DataMemoryBlock[this.dataEndBlock] - (uint)this.dataMemorySize + 1;
 					this.dataBlock = this.paramData.SignatureSetting[sigNumber].DBLOCK;
 					this.dataMemoryBlockTableOffset = this.paramData.SignatureSetting[sigNumber].DMEMBO;
 

@@ -1184,8 +1184,8 @@ namespace Soldevan.StickWriter.Setup
                     dataStartBlock = 0;
                     dataEndBlock = (ushort)(paramData.SignatureSetting[signatureIndex].DBLOCK - 1);
                     // The start address is the table entry for the last data block minus the data
-                    // size. For example, 0x000F1FFF - 0x2000 = 0x000EFFFF.
-                    dataStartAddress = paramData.DataMemoryBlock[(int)dataEndBlock] - (uint)dataMemorySize;
+                    // size plus one. For example, 0x000F1FFF - 0x2000 + 1 = 0x000F0000.
+                    dataStartAddress = paramData.DataMemoryBlock[(int)dataEndBlock] - (uint)dataMemorySize + 1;
                     dataBlock = paramData.SignatureSetting[signatureIndex].DBLOCK;
                     dataMemoryBlockTableOffset = paramData.SignatureSetting[signatureIndex].DMEMBO;
                 }
