@@ -451,8 +451,7 @@ namespace Soldevan.StickWriter.Setup
                 {
                     try
                     {
-                        // On failure setupInfo keeps its previous value, and the grid below is
-                        // rebuilt from that earlier holder.
+                        // On failure the dialog is cancelled, as in the branch above.
                         this.setupInfo = SetupInfoFactroty.Instance.CreateInstance(SetAndPrmData.ParameterFile, sendInfo.SettingFileName);
                     }
                     catch
@@ -462,6 +461,8 @@ namespace Soldevan.StickWriter.Setup
                                 MessageBoxButtons.OK,
                                 MessageBoxIcon.Error);
 
+                        this.cancelButton_Click(sender, e);
+                        return;
                     }
                        
 
