@@ -80,12 +80,34 @@ namespace Soldevan.StickWriter.Setup
 		}
 
 		/// <summary>
-		/// Only the signature array, memory size and block are hashed, a subset of the fields
+		/// Only the signature bytes, memory size and block are hashed, a subset of the fields
 		/// Equals compares, so equal values still hash the same.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return signature.GetHashCode() ^ memorySize.GetHashCode() ^ block.GetHashCode();
+			return BytesHash(signature) ^ memorySize.GetHashCode() ^ block.GetHashCode();
+		}
+
+		private static bool SameBytes(byte[] a, byte[] b)
+		{
+			if (a == b) return true;
+			if (a == null || b == null || a.Length != b.Length) return false;
+			for (int i = 0; i < a.Length; i++)
+			{
+				if (a[i] != b[i]) return false;
+			}
+			return true;
+		}
+
+		private static int BytesHash(byte[] a)
+		{
+			if (a == null) return 0;
+			int h = 0;
+			foreach (byte x in a)
+			{
+				h = h * 31 + x;
+			}
+			return h;
 		}
 
 		public override bool Equals(object obj)
@@ -95,9 +117,9 @@ namespace Soldevan.StickWriter.Setup
 
 			Signature signature = (Signature)obj;
 
-			// SIG is compared by array reference, not by content, so two signatures with equal
-			// bytes in separate arrays are not equal; MEMBO takes no part in the comparison.
-			if( signature.SIG == this.SIG
+			// SIG is compared by content, so two signatures with equal bytes in separate
+			// arrays are equal; MEMBO takes no part in the comparison.
+			if( SameBytes(signature.SIG, this.SIG)
 				&& signature.MEMSIZE == this.MEMSIZE
 				&& signature.BLOCK == this.BLOCK
 				&& signature.PRMB == this.PRMB
@@ -114,7 +136,7 @@ namespace Soldevan.StickWriter.Setup
 		}	
 
 		/// <summary>
-		/// Both operators delegate to Equals, so they share its reference comparison of SIG.
+		/// Both operators delegate to Equals, so they share its content comparison of SIG.
 		/// </summary>
 		public static bool operator==( Signature object1 , Signature object2 )
 		{
