@@ -223,13 +223,12 @@ namespace Soldevan.StickWriter.Setup
 						if( val != 0 && (val&0xff) > 0 )
 						{
 							// Splits the byte into nibbles and formats them as "upper.lower"; for
-							// example 0x21 gives upper 2, lower 0x10 (the shift wraps within a
-							// byte), so the text is "2.16".
+							// example 0x21 gives upper 2, lower 1, so the text is "2.1".
 							byte			upper		= val;
 							byte			lower		= val;
 
 							upper >>= 4;
-							lower <<= 4;
+							lower &= 0x0f;
 
 							string			floatString = string.Format("{0}.{1}",upper,lower);
 							float			floatValue	= (float)double.Parse( floatString );
@@ -263,11 +262,11 @@ namespace Soldevan.StickWriter.Setup
 
 		private static float convertTo( byte byteValue )
 		{
-			// Adds the two nibbles together, for example 0x21 gives 2 + 1 = 3.
+			// Formats the two nibbles as "upper.lower", for example 0x21 gives 2.1.
 			float			upper		= ( byteValue >> 4 ) & 0x0f;
 			float			lower		= ( byteValue & 0x0f );
 
-			return  upper + lower;
+			return  (float)double.Parse( string.Format("{0}.{1}", upper, lower) );
 		}
 
 		[Browsable(false)]
