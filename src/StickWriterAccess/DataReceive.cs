@@ -283,9 +283,8 @@ namespace Soldevan.StickWriter.StickWriterAccess
                             }
                             else // ベリファイデータなので最大数を表示する必要はない
                             {
-                                // For verify data the loop ends without the callback and without a
-                                // completion message.
-                                break;
+                                // Verify data keeps the default maximum and is read on to the end
+                                // code.
                             }
                         }
                     }
