@@ -50,6 +50,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             {
                 threadResult = StickwriterResult.OtherError;
                 procResult = ProcessResult.USBWriteErr;
+                callBackMethod(threadResult, receiveData);
             }          
             // コマンドの送信が完了していない場合は、ここで戻す
             if (threadResult == StickwriterResult.NormalEnd)
