@@ -525,9 +525,9 @@ namespace Soldevan.StickWriter.StickWriterAccess
             uint writeCount = 0;
 
             FTStatus ret = FTStatus.FT_INVALID_HANDLE;
-            // The read length is raised to the buffer size, so a buffer larger than numOfRead
-            // reads the whole buffer.
-            if (buff.Length > numOfRead)
+            // The read length is capped at the buffer size, so the driver never writes past
+            // the buffer.
+            if (numOfRead > buff.Length)
             {
                 numOfRead = (uint)buff.Length;
             }
