@@ -268,6 +268,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             if (threadResult != StickwriterResult.NormalEnd)
             {
                 stopwatch.Stop();
+                callBackMethod(this.ThreadResult, this.receiveData);
                 return;
             }
             // Receive result
@@ -278,6 +279,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
                 threadResult = StickwriterResult.OtherError;
                 procResult = ProcessResult.USBReadErr;
                 stopwatch.Stop();
+                callBackMethod(this.ThreadResult, this.receiveData);
                 return;
             }
             //Result is Succeeded
@@ -293,6 +295,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
             if (threadResult != StickwriterResult.NormalEnd)
             {
                 stopwatch.Stop();
+                callBackMethod(this.ThreadResult, this.receiveData);
                 return;
             }
                 // Managed to start the timer
