@@ -85,6 +85,24 @@ namespace StickWriter.Tests
         }
 
         [Fact]
+        public void SrecordEncoderKeepsOneByteRangesLastBytesAndTheDataOfAShortRange()
+        {
+            byte[] data = Enumerable.Range(0, 36).Select(i => (byte)i).ToArray();
+            string text = null;
+            Assert.True(SrecordEncoder.Instance.ConvertBinaryDataToSMotorolaRecord(
+                new uint[] { 0x100, 0x120, 0x200, 0x200, 0x300, 0x303 }, data, MotorolaHexFormatTypes.S_MOTOROLA_FORMAT_32, ref text));
+
+            Assert.Equal(new[]
+            {
+                "S32500000100000102030405060708090A0B0C0D0E0F101112131415161718191A1B1C1D1E1FE9",
+                "S3060000012020B8",
+                "S3060000020021D6",
+                "S309000003002223FFFFB0",
+                "S70500000000FA",
+            }, text.Split(new[] { "\r", "\n" }, StringSplitOptions.RemoveEmptyEntries));
+        }
+
+        [Fact]
         public void FirmwareHexFileIsReadIntoOneBlockPerImage()
         {
             string path = WriteTemp(":02000000A0A1BD", ":00000001FF", ":01000000B04F", ":00000001FF");

@@ -94,6 +94,7 @@ namespace StickWriter.Tests
             Assert.Equal(0x8000u, read.SETFile.GetPMemSize());
             Assert.Equal(HexFileSaveSlotNo.Slot1, read.SETFile.GetProgramFlashUseHexFileSlotNo());
             Assert.Equal(HexFileSaveSlotNo.None, read.SETFile.GetUserBootFlashUseHexFileSlotNo());
+            Assert.Contains("115200 bps", read.PropertyHolder.GetUartItemCollection());
 
             // secure mode: the key survives a save, a wrong key is refused
             byte[] key = new byte[32];
@@ -107,6 +108,15 @@ namespace StickWriter.Tests
             Assert.True(reread.CheckScByte((byte[])key.Clone()));
             key[31] = 0;
             Assert.False(reread.CheckScByte(key));
+        }
+
+        [Fact]
+        public void OldFlowParameterFileOfTheDocumentedSizeIsRead()
+        {
+            byte[] prm = BuildPrm(3);
+            Array.Resize(ref prm, 0x22C4);
+            BitConverter.GetBytes(CrcCalculation.CalculateFileCrc(prm)).CopyTo(prm, 2);
+            Assert.IsType<SETFileCALVILOR>(SetupInfoFactroty.Instance.CreateInstance(prm, "NEW").SETFile);
         }
 
         [Fact]

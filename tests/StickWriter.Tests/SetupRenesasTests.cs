@@ -72,7 +72,9 @@ namespace StickWriter.Tests
             holder.GetType().GetProperty("SettingFileName").SetValue(holder, "EDITED");
             holder.GetType().GetProperty("StandAloneModeType").SetValue(holder, StandAloneModeType.VerifyOnly);
             holder.GetType().GetProperty("CustomResetTime").SetValue(holder, "5");
+            holder.GetType().GetProperty("CustomWaitTime").SetValue(holder, "3");
             byte[] set = holder.ToByteArray();
+            Assert.Equal(set, holder.ToByteArray());
 
             Assert.Equal(0x4000, set.Length);
             Assert.Equal(CrcCalculation.CalculateFileCrc(set), BitConverter.ToUInt32(set, 2));
