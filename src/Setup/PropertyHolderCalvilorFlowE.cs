@@ -871,7 +871,6 @@ namespace Soldevan.StickWriter.Setup
             // Zero entries mean "unused" and are skipped. With no parameter file the list is
             // empty.
             List<string> cTemp = new List<string>();
-            //Modified For Bug :13353
             if (this.parameterFile != null)
             {
                 foreach (byte temp in this.parameterFile.Multi)
@@ -1084,7 +1083,6 @@ namespace Soldevan.StickWriter.Setup
                 ushort posInCollection = 0;
                 while (i < readEnd)
                 {
-                    //Modified For Bug :13339
                     ret.Add(posInCollection.ToString("000") + ":" + this.parameterFile.ProgMemoryBlock[i].ToString("X6"));
 
                     i += (ushort)step;
@@ -1421,7 +1419,6 @@ namespace Soldevan.StickWriter.Setup
                 }
             }
             // Sck & Bps
-            //Modified For Bug :14492
             if ((this.parameterFile.CommunicationModeSetting[this.settingFile.CMMNO].CMOD == (byte)CmodType.SIO) ||
                     (this.parameterFile.CommunicationModeSetting[this.settingFile.CMMNO].CMOD == (byte)CmodType.SIOWithHandShake))
             {
