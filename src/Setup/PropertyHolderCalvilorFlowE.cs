@@ -1286,7 +1286,7 @@ namespace Soldevan.StickWriter.Setup
             byte multiValue;
             if (byte.TryParse(this.supplyOscllator.MultipleRate, out multiValue) && multiValue > 0)
             {
-                this.settingFile.Multi = byte.Parse(this.supplyOscllator.MultipleRate);
+                this.settingFile.Multi = multiValue;
             }
             else
             {
