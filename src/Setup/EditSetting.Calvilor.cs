@@ -2263,7 +2263,7 @@ namespace Soldevan.StickWriter.Setup
 
             // Every property must match for equality, including the device name string and all
             // four firmware version words.
-            if (SignatureNewFlow.ByteArrayEquals(sig.SIG, this.SIG) &&
+            if (System.Collections.StructuralComparisons.StructuralEqualityComparer.Equals(sig.SIG, this.SIG) &&
                 sig.PMEMBO == this.PMEMBO &&
                 sig.PMEMSIZE == this.PMEMSIZE &&
                 sig.PBLOCK == this.PBLOCK &&
@@ -2280,29 +2280,6 @@ namespace Soldevan.StickWriter.Setup
                 return true;
             }
             return false;
-        }
-
-        /// <summary>
-        /// バイト配列の内容比較
-        /// </summary>
-        private static bool ByteArrayEquals(byte[] a, byte[] b)
-        {
-            if (a == b)
-            {
-                return true;
-            }
-            if (a == null || b == null || a.Length != b.Length)
-            {
-                return false;
-            }
-            for (int i = 0; i < a.Length; i++)
-            {
-                if (a[i] != b[i])
-                {
-                    return false;
-                }
-            }
-            return true;
         }
 
         /// <summary>

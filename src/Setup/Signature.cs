@@ -85,29 +85,7 @@ namespace Soldevan.StickWriter.Setup
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return BytesHash(signature) ^ memorySize.GetHashCode() ^ block.GetHashCode();
-		}
-
-		private static bool SameBytes(byte[] a, byte[] b)
-		{
-			if (a == b) return true;
-			if (a == null || b == null || a.Length != b.Length) return false;
-			for (int i = 0; i < a.Length; i++)
-			{
-				if (a[i] != b[i]) return false;
-			}
-			return true;
-		}
-
-		private static int BytesHash(byte[] a)
-		{
-			if (a == null) return 0;
-			int h = 0;
-			foreach (byte x in a)
-			{
-				h = h * 31 + x;
-			}
-			return h;
+			return System.Collections.StructuralComparisons.StructuralEqualityComparer.GetHashCode(signature) ^ memorySize.GetHashCode() ^ block.GetHashCode();
 		}
 
 		public override bool Equals(object obj)
@@ -119,7 +97,7 @@ namespace Soldevan.StickWriter.Setup
 
 			// SIG is compared by content, so two signatures with equal bytes in separate
 			// arrays are equal; MEMBO takes no part in the comparison.
-			if( SameBytes(signature.SIG, this.SIG)
+			if( System.Collections.StructuralComparisons.StructuralEqualityComparer.Equals(signature.SIG, this.SIG)
 				&& signature.MEMSIZE == this.MEMSIZE
 				&& signature.BLOCK == this.BLOCK
 				&& signature.PRMB == this.PRMB
