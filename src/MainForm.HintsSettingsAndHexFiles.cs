@@ -543,7 +543,7 @@ namespace Soldevan.StickWriter
 		{
 			HexFileConvert convert = new HexFileConvert();
 			byte[] data = convert.ConvertHexFileToBinaryData(path);
-			if (convert.MaximumAddress >= 0x800000)
+			if (convert.MaximumAddress >= HexFileConvert.HEX_FILE_MAX_SIZE)
 			{
 				throw new FileConvertException(StickWriterMessageResources.FileConverterMaxSizeOverError);
 			}

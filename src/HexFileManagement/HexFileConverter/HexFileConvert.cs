@@ -41,7 +41,7 @@ namespace Soldevan.StickWriter.HexFileManagement.HexFileConverter
         private const string MOTOROLA_TYPE_GROUPS_END_DATA_16 = "9";
 
         // 最大ファイルサイズ
-        static readonly uint HEX_FILE_MAX_SIZE = 0x800000;
+        internal static readonly uint HEX_FILE_MAX_SIZE = 0x800000;
         // Intel Hexファイルレコードヘッダ
         static readonly char INTEL_HEX_RECORD_HEADER = ':';
         // Mototola Hexファイルヘッダ
