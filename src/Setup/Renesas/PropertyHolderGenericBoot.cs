@@ -2251,9 +2251,8 @@ namespace Soldevan.StickWriter.Setup.Renesas
             uint[] blockEAddr = this.parameterFile.GetEBlockAddr(this.parameterFile.Signature[this.nowSigNo].BATN);
 
             int lastAddress = 0;
-            // The end addresses of flagged blocks are packed to the front of the array.
-            // lastAddress never exceeds i, so the zeroing write never overwrites a packed entry.
-            // Example: LockBitInfo {0,1,0,1} gives {E1, E3, 0, 0}. The loop runs to
+            // The array is cleared, then the end addresses of flagged blocks are packed to its
+            // front. Example: LockBitInfo {0,1,0,1} gives {E1, E3, 0, 0}. The loop runs to
             // LockBitAddress.Length, so LockBitInfo and blockEAddr need at least that many
             // entries.
             Array.Clear(this.settingFile.LockBitAddress, 0, this.settingFile.LockBitAddress.Length);
@@ -2262,10 +2261,6 @@ namespace Soldevan.StickWriter.Setup.Renesas
                 if (this.settingFile.LockBitInfo[i] == 1)
                 {
                     this.settingFile.LockBitAddress[lastAddress++] = blockEAddr[i];
-                }
-                else
-                {
-                    this.settingFile.LockBitAddress[i] = 0;
                 }
             }
         }
