@@ -222,18 +222,7 @@ namespace Soldevan.StickWriter.Setup
 					{
 						if( val != 0 && (val&0xff) > 0 )
 						{
-							// Splits the byte into nibbles and formats them as "upper.lower"; for
-							// example 0x21 gives upper 2, lower 1, so the text is "2.1".
-							byte			upper		= val;
-							byte			lower		= val;
-
-							upper >>= 4;
-							lower &= 0x0f;
-
-							string			floatString = string.Format("{0}.{1}",upper,lower);
-							float			floatValue	= (float)double.Parse( floatString );
-
-							multipleRateList.Add(floatValue);
+							multipleRateList.Add( convertTo(val) );
 						}
 					}
 
