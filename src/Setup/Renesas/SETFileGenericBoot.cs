@@ -1048,8 +1048,6 @@ namespace Soldevan.StickWriter.Setup.Renesas
             }  
             // @018 Add End Rev.Ver.2.14
 
-            UInt32[] blockAddr = this.blockAddr;
-
             // @080  Modify Start
             for (int count = 0; count < NUMBER_OF_BLOCK_ADDRESS; count++)
             {

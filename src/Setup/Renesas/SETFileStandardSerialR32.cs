@@ -1217,14 +1217,13 @@ namespace Soldevan.StickWriter.Setup.Renesas
            
             // Block addresses are written from the blockAddr field, which must hold at least
             // NUMBER_OF_BLOCK_ADDRESS (256) entries or the loop throws.
-            uint[] bAddr = this.blockAddr;
             byte[] strBAddr;
             for (int i = 0; i < NUMBER_OF_BLOCK_ADDRESS; i++)
             {
                 // BitConverter produces bytes in machine order, which is little-endian on the
                 // Windows targets of .NET Framework, matching the manual shifts used for the other
                 // fields.
-                strBAddr = BitConverter.GetBytes(bAddr[i]);
+                strBAddr = BitConverter.GetBytes(this.blockAddr[i]);
                 settingfileByte[INDEX_BLOCK_ADDRESS + i * 4] = strBAddr[0];
                 settingfileByte[INDEX_BLOCK_ADDRESS + i * 4 + 1] = strBAddr[1];
                 settingfileByte[INDEX_BLOCK_ADDRESS + i * 4 + 2] = strBAddr[2];
