@@ -29,9 +29,16 @@ namespace Soldevan.StickWriter.Setup
 
 			SupplyOscllator			supplyOscllator		= (SupplyOscllator)context.Instance;
 
+			// Flow E lists its own parameter file's rates, as the integers that its save parses
+			if( supplyOscllator.FlowType == FlowType.FlowE )
+			{
+				return new TypeConverter.StandardValuesCollection( PropertyHolderCalvilorFlowE.Instance.GetMultipleStringCollection() );
+			}
+
+			// The old-flow save reads only a rate with a decimal point, such as "4.0"
 			foreach( float val in supplyOscllator.MultipleRateCollection )
 			{
-				list.Add( val.ToString() );
+				list.Add( val.ToString("F1") );
 			}
 
 			return new TypeConverter.StandardValuesCollection( list );

@@ -1331,9 +1331,7 @@ namespace Soldevan.StickWriter.Setup
         /// <summary>設定ファイルから全プロパティを初期化。</summary>
         private void referenceSettingFile()
         {
-            // Any exception stops loading here without being reported. The instance is reused, so
-            // properties set by the steps that already ran keep their new values, and the rest
-            // keep the previous load's values.
+            // Any exception stops loading here and is passed on to the caller.
             try
             {
                 // The order matters. The device name must be set first because later lookups
@@ -1473,6 +1471,7 @@ namespace Soldevan.StickWriter.Setup
             }
             catch (Exception)
             {
+                throw;
             }
         }
 
@@ -2797,52 +2796,20 @@ namespace Soldevan.StickWriter.Setup
                 settingFile.MemBlock[cnt] = tmpULongP[cnt + memberNo];
             }
 
-            // プリミティブブロックをバイト列に展開
-            List<Byte> tmpByte = new List<byte>();
-
-            Int32 primitiveRow = parameterFile.PrmBlock.GetLength(0);
-            Int32 primitiveColmun = parameterFile.PrmBlock.GetLength(1);
-            // Each 32-bit PrmBlock entry is expanded low byte first, row by row, so 0x12345678
-            // becomes 78 56 34 12.
-            for (Int32 row = 0; row < primitiveRow; row++)
-            {
-                for (Int32 col = 0; col < primitiveColmun; col++)
-                {
-                    tmpByte.Add((Byte)(parameterFile.PrmBlock[row, col]));
-                    tmpByte.Add((Byte)(parameterFile.PrmBlock[row, col] >> 8));
-                    tmpByte.Add((Byte)(parameterFile.PrmBlock[row, col] >> 16));
-                    tmpByte.Add((Byte)(parameterFile.PrmBlock[row, col] >> 24));
-                }
-            }
-
-            // STable is filled from a fixed byte offset into that stream. In wide-voltage mode the
-            // offset moves 0x82 further on. Entries that would lie past the end of the stream stay
-            // 0.
-            Int32 tableOffset = 0x0000;
+            // STable is the parameter file's K table, the wide-voltage one in wide-voltage mode.
+            Byte[] kTable;
 
             if (this.wideVoltageMode == WideVoltageMode.WideVoltage)
             {
-                tableOffset = 8640 + 0x82;
+                kTable = parameterFile.KValueWideVoltage;
             }
             else
             {
-                tableOffset = 8640;
+                kTable = parameterFile.KValueNormal;
             }
-
-            for (Int32 cnt = 0; cnt < settingFile.STable.Length; cnt++)
-            {
-                settingFile.STable[cnt] = 0x0000;
-            }
-
 
             // テーブル情報
-            for (Int32 cnt = 0; cnt < settingFile.STable.Length; cnt++)
-            {
-                if (tmpByte.Count > (cnt + tableOffset))
-                {
-                    settingFile.STable[cnt] = tmpByte[cnt + tableOffset];
-                }
-            }
+            Array.Copy(kTable, settingFile.STable, settingFile.STable.Length);
 
             settingFile.HexFileSlotType = this.hexFileSlotType;
 

@@ -1546,7 +1546,7 @@ namespace Soldevan.StickWriter.Setup
                 this.settingFile.DEBLOCK = this.parameterFile.SignatureSetting[sigNo].DBLOCK;
 
                 // The start address of the data memory acquired with the decimal number.
-                this.settingFile.DSADD = this.parameterFile.DataMemoryBlock[this.parameterFile.SignatureSetting[sigNo].DBLOCK - 1]  - this.parameterFile.SignatureSetting[sigNo].DMEMSIZE + 1;
+                this.settingFile.DSADD = this.parameterFile.DataMemoryBlock[this.parameterFile.SignatureSetting[sigNo].DMEMBO + this.parameterFile.SignatureSetting[sigNo].DBLOCK - 1]  - this.parameterFile.SignatureSetting[sigNo].DMEMSIZE + 1;
             }
             else
             {
@@ -1616,7 +1616,7 @@ namespace Soldevan.StickWriter.Setup
             {
                 this.settingFile.DataMemBlock[i] = 0;
             }
-            int length1 = dmBlock - dmMemBo;
+            int length1 = dmBlock;
 
             // Copying in setting file
             for (int i = 0; i < length1; i++)

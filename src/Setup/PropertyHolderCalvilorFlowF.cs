@@ -1709,6 +1709,9 @@ namespace Soldevan.StickWriter.Setup {
                 settingFile.DMEMSIZE = parameterFile.SignatureSetting[sigNo].DMEMSIZE;
             }
 
+            // DMEMBO is set first: the DSBLOCK and DEBLOCK setters count their block from it.
+            settingFile.DMEMBO = this.parameterFile.SignatureSetting[sigNo].DMEMBO;
+
             if(settingFile.DMEMSIZE != 0) {
                 // データブロックが存在する場合
 
@@ -1741,9 +1744,9 @@ namespace Soldevan.StickWriter.Setup {
                 }
 
                 // The data area's start address is the DataMemoryBlock entry of its last block
-                // (DBLOCK is one-based here) minus the data size plus one. DBLOCK must be at least
+                // (DMEMBO + DBLOCK - 1) minus the data size plus one. DBLOCK must be at least
                 // 1 on this path.
-                settingFile.DSADD = this.parameterFile.DataMemoryBlock[parameterFile.SignatureSetting[sigNo].DBLOCK - 1]
+                settingFile.DSADD = this.parameterFile.DataMemoryBlock[parameterFile.SignatureSetting[sigNo].DMEMBO + parameterFile.SignatureSetting[sigNo].DBLOCK - 1]
                                     - parameterFile.SignatureSetting[sigNo].DMEMSIZE + 1;
 
             }
@@ -1756,7 +1759,6 @@ namespace Soldevan.StickWriter.Setup {
             }
 
             settingFile.DBLOCK = this.parameterFile.SignatureSetting[sigNo].DBLOCK;
-            settingFile.DMEMBO = this.parameterFile.SignatureSetting[sigNo].DMEMBO;
 
             // The 1024-entry table is cleared and then filled with PBLOCK entries copied from
             // ProgMemoryBlock starting at PMEMBO. PBLOCK must not exceed 1024, and PMEMBO + PBLOCK

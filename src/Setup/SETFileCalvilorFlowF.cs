@@ -261,13 +261,14 @@ namespace Soldevan.StickWriter.Setup
 			set
 			{
 				this.dataStartBlock = value;
-				// The start address is the block's table end address minus BLOCK_MEMSIZE (1023),
-				// which gives the first byte of a 1 KB block. For example, 0x0F13FF gives
-				// 0x0F1000. A block number past the table gives 0. This setter requires paramData,
-				// so it throws on an instance made by the default constructor alone.
-				if (this.paramData.DataMemoryBlock.Length > this.dataStartBlock)
+				// The start address is the block's table end address (the block number counts
+				// from DMEMBO) minus BLOCK_MEMSIZE (1023), which gives the first byte of a 1 KB
+				// block. For example, 0x0F13FF gives 0x0F1000. A block number past the table gives
+				// 0. This setter requires paramData, so it throws on an instance made by the
+				// default constructor alone.
+				if (this.paramData.DataMemoryBlock.Length > this.dataMemoryBlockTableOffset + this.dataStartBlock)
 				{
-					this.startDataBlockAddress = this.paramData.DataMemoryBlock[this.dataStartBlock] - BLOCK_MEMSIZE;
+					this.startDataBlockAddress = this.paramData.DataMemoryBlock[this.dataMemoryBlockTableOffset + this.dataStartBlock] - BLOCK_MEMSIZE;
 				}
 				else
 				{
@@ -287,11 +288,11 @@ namespace Soldevan.StickWriter.Setup
 			set
 			{
 				this.dataEndBlock = value;
-				// The end address is the table value itself. A block number past the table gives
-				// 0.
-				if (this.paramData.DataMemoryBlock.Length > this.dataEndBlock)
+				// The end address is the table value itself, counted from DMEMBO. A block number
+				// past the table gives 0.
+				if (this.paramData.DataMemoryBlock.Length > this.dataMemoryBlockTableOffset + this.dataEndBlock)
 				{
-					this.endDataBlockAddress = this.paramData.DataMemoryBlock[this.dataEndBlock];
+					this.endDataBlockAddress = this.paramData.DataMemoryBlock[this.dataMemoryBlockTableOffset + this.dataEndBlock];
 				}
 				else
 				{
@@ -1369,8 +1370,8 @@ namespace Soldevan.StickWriter.Setup
 				{
 					// This indexes paramData's table without a length check. An out-of-range block
 					// number throws, and the exception is wrapped as an ArgumentException below.
-					this.startDataBlockAddress = this.paramData.DataMemoryBlock[this.dataStartBlock] - BLOCK_MEMSIZE;
-					this.endDataBlockAddress = this.paramData.DataMemoryBlock[this.dataEndBlock];
+					this.startDataBlockAddress = this.paramData.DataMemoryBlock[this.dataMemoryBlockTableOffset + this.dataStartBlock] - BLOCK_MEMSIZE;
+					this.endDataBlockAddress = this.paramData.DataMemoryBlock[this.dataMemoryBlockTableOffset + this.dataEndBlock];
 				}
 			}
 			catch (System.Exception e)
@@ -1717,14 +1718,14 @@ namespace Soldevan.StickWriter.Setup
 					this.dataStartBlock = 0x00;
 					this.dataEndBlock = (ushort)(this.paramData.SignatureSetting[sigNumber].DBLOCK - 1);
 					// The data start address is counted back from the end of the last data block
-					// by the memory size. For example, an end of 0x0F1FFF with size 0x1000 gives
-					// 0x0F1000.
-					this.dataStartAddress = this.paramData.DataMemoryBlock[this.dataEndBlock] - (uint)this.dataMemorySize + 1;
+					// (from DMEMBO) by the memory size. For example, an end of 0x0F1FFF with size
+					// 0x1000 gives 0x0F1000.
+					this.dataStartAddress = this.paramData.DataMemoryBlock[this.paramData.SignatureSetting[sigNumber].DMEMBO + this.dataEndBlock] - (uint)this.dataMemorySize + 1;
 					this.dataBlock = this.paramData.SignatureSetting[sigNumber].DBLOCK;
 					this.dataMemoryBlockTableOffset = this.paramData.SignatureSetting[sigNumber].DMEMBO;
 
-					this.startDataBlockAddress = this.paramData.DataMemoryBlock[this.dataStartBlock] - BLOCK_MEMSIZE;
-					this.endDataBlockAddress = this.paramData.DataMemoryBlock[this.dataEndBlock];
+					this.startDataBlockAddress = this.paramData.DataMemoryBlock[this.dataMemoryBlockTableOffset + this.dataStartBlock] - BLOCK_MEMSIZE;
+					this.endDataBlockAddress = this.paramData.DataMemoryBlock[this.dataMemoryBlockTableOffset + this.dataEndBlock];
 				}
 				else
 				{

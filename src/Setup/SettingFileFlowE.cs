@@ -486,12 +486,13 @@ namespace Soldevan.StickWriter.Setup
         /// <returns>list of addresses</returns>
         public override uint[] GetAddressList()
         {
-            // Chip mode covers the whole program memory from address 0 up to PMEMSIZE. Block mode
-            // uses the stored start and end addresses, and any other mode yields an empty array.
+            // Chip mode covers the whole program memory from address 0 up to PMEMSIZE - 1. Block
+            // mode uses the stored start and end addresses, and any other mode yields an empty
+            // array.
             switch (MOD)
             {
                 case OperationAreaType.Chip:
-                    return new uint[] { 0, PMEMSIZE };
+                    return new uint[] { 0, PMEMSIZE - 1 };
                 case OperationAreaType.Block:
                     return new uint[] { SBADD, EBADD };
                 default:
@@ -1183,9 +1184,10 @@ namespace Soldevan.StickWriter.Setup
                 {
                     dataStartBlock = 0;
                     dataEndBlock = (ushort)(paramData.SignatureSetting[signatureIndex].DBLOCK - 1);
-                    // The start address is the table entry for the last data block minus the data
-                    // size plus one. For example, 0x000F1FFF - 0x2000 + 1 = 0x000F0000.
-                    dataStartAddress = paramData.DataMemoryBlock[(int)dataEndBlock] - (uint)dataMemorySize + 1;
+                    // The start address is the table entry for the last data block, counted from
+                    // DMEMBO, minus the data size plus one. For example, 0x000F1FFF - 0x2000 + 1 =
+                    // 0x000F0000.
+                    dataStartAddress = paramData.DataMemoryBlock[paramData.SignatureSetting[signatureIndex].DMEMBO + dataEndBlock] - (uint)dataMemorySize + 1;
                     dataBlock = paramData.SignatureSetting[signatureIndex].DBLOCK;
                     dataMemoryBlockTableOffset = paramData.SignatureSetting[signatureIndex].DMEMBO;
                 }

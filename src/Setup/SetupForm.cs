@@ -682,8 +682,8 @@ namespace Soldevan.StickWriter.Setup
                     uint memSize = 0;
 
                     // The last signature whose DEVNAME matches wins; names are compared with
-                    // trailing NUL characters removed. If none match, memSize stays 0 and any
-                    // non-zero reset vector is rejected.
+                    // trailing NUL characters removed. If none match, memSize stays 0 and every
+                    // reset vector is rejected.
                     foreach (Signature keySignature in prop.parameterFile.SignatureSetting)
                     {
                         if (keySignature.DEVNAME.TrimEnd('\0') == prop.TargetDevice.TrimEnd('\0'))
@@ -695,11 +695,11 @@ namespace Soldevan.StickWriter.Setup
                     uint nowResetVector = 0x000000;
 
                     // ResetVector is parsed as hex without a 0x prefix. For example, "1FFF" is
-                    // 8191 and passes when MEMSIZE is 8192 or more. A value equal to MEMSIZE
-                    // passes, while an empty or non-hex string fails.
+                    // 8191 and passes when MEMSIZE is 8192 or more. MEMSIZE is a byte count, so a
+                    // value equal to it fails, and so does an empty or non-hex string.
                     if (UInt32.TryParse(prop.ResetVector, System.Globalization.NumberStyles.AllowHexSpecifier, null, out nowResetVector))
                     {
-                        if (nowResetVector > memSize)
+                        if (nowResetVector >= memSize)
                         {
                             return false;
                         }

@@ -1,5 +1,9 @@
 using System;
+using System.ComponentModel;
+using System.Linq;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using Soldevan.StickWriter;
 using Soldevan.StickWriter.HexFileManagement;
 using Soldevan.StickWriter.Setup;
@@ -62,11 +66,32 @@ namespace StickWriter.Tests
             return prm;
         }
 
+        // A second device "R5F10TST1" beside device 0: device 0 has 4 data blocks of 0x400 bytes
+        // (table entries 0-3, 0xF1000-0xF1FFF), device 1 has 8 (entries 4-11, DMEMBO 4,
+        // 0xF1000-0xF2FFF). New flows only.
+        internal static byte[] WithDataFlash(byte[] prm)
+        {
+            Array.Copy(prm, 432, prm, 528, 96);
+            Encoding.ASCII.GetBytes("R5F10TST1").CopyTo(prm, 528 + 39);
+            for (int dev = 0; dev < 2; dev++)
+            {
+                BitConverter.GetBytes(0x1000u << dev).CopyTo(prm, 432 + dev * 96 + 80);
+                BitConverter.GetBytes((ushort)(4 << dev)).CopyTo(prm, 432 + dev * 96 + 84);
+                BitConverter.GetBytes((ushort)(4 * dev)).CopyTo(prm, 432 + dev * 96 + 86);
+            }
+            for (uint i = 0; i < 12; i++)
+            {
+                BitConverter.GetBytes(0xF13FF + 0x400 * (i < 4 ? i : i - 4)).CopyTo(prm, 7600 + (int)i * 4);
+            }
+            BitConverter.GetBytes(CrcCalculation.CalculateFileCrc(prm)).CopyTo(prm, 2);
+            return prm;
+        }
+
         [Theory]
-        [InlineData(3, typeof(SETFileCALVILOR), 0x7FFFu)]
-        [InlineData(5, typeof(SettingFileFlowE), 0x8000u)]
-        [InlineData(6, typeof(SETFileCalvilorFlowF), 0x7FFFu)]
-        public void NewSettingFileIsEditedSavedAndReadBack(byte flow, Type setType, uint end)
+        [InlineData(3, typeof(SETFileCALVILOR))]
+        [InlineData(5, typeof(SettingFileFlowE))]
+        [InlineData(6, typeof(SETFileCalvilorFlowF))]
+        public void NewSettingFileIsEditedSavedAndReadBack(byte flow, Type setType)
         {
             byte[] prm = BuildPrm(flow);
 
@@ -90,7 +115,7 @@ namespace StickWriter.Tests
             Assert.Equal(StandAloneModeType.VerifyOnly, read.SETFile.GetStandAloneMode());
             Assert.Equal("5", read.PropertyHolder.GetType().GetProperty("CustomResetTime").GetValue(read.PropertyHolder));
             Assert.Equal((FlowType)flow, read.SETFile.GetFlowType());
-            Assert.Equal(new uint[] { 0, end }, read.SETFile.GetAddressList());
+            Assert.Equal(new uint[] { 0, 0x7FFF }, read.SETFile.GetAddressList());
             Assert.Equal(0x8000u, read.SETFile.GetPMemSize());
             Assert.Equal(HexFileSaveSlotNo.Slot1, read.SETFile.GetProgramFlashUseHexFileSlotNo());
             Assert.Equal(HexFileSaveSlotNo.None, read.SETFile.GetUserBootFlashUseHexFileSlotNo());
@@ -108,6 +133,92 @@ namespace StickWriter.Tests
             Assert.True(reread.CheckScByte((byte[])key.Clone()));
             key[31] = 0;
             Assert.False(reread.CheckScByte(key));
+        }
+
+        // The data blocks and addresses that reach the setting file are the chosen device's own.
+        [Theory]
+        [InlineData(5)]
+        [InlineData(6)]
+        public void DataFlashOfTheChosenDeviceIsSaved(byte flow)
+        {
+            byte[] prm = WithDataFlash(BuildPrm(flow));
+            PropertyHolder holder = SetupInfoFactroty.Instance.CreateInstance(prm, "DATA").PropertyHolder;
+            holder.GetType().GetProperty("TargetDevice").SetValue(holder, "R5F10TST1");
+            SETFileCalvilorNewFlow read = (SETFileCalvilorNewFlow)SetupInfoFactroty.Instance.CreateInstance(prm, holder.ToByteArray()).SETFile;
+
+            Assert.Equal(0xF1000u, read.DSADD);
+            Assert.Equal(Enumerable.Range(1, 8).Select(i => 0xF0FFFu + 0x400u * (uint)i), read.DataMemBlock.Take(8));
+            if (flow == 6)
+            {
+                Assert.Equal(new uint[] { 0, 0x7FFF, 0xF1000, 0xF2FFF }, read.GetAddressList());
+            }
+        }
+
+        // The multiplier row lists the parameter file's rates in the form the flow's save parses,
+        // and the chosen rate is saved and shown again.
+        [Theory]
+        [InlineData(1, "4.0", 0x40)]
+        [InlineData(5, "4", 4)]
+        public void MultiplierRowOffersTheFilesRatesAndKeepsTheChoice(byte flow, string rate, byte multi)
+        {
+            byte[] prm = BuildPrm(flow);
+            prm[65] = multi;
+            BitConverter.GetBytes(CrcCalculation.CalculateFileCrc(prm)).CopyTo(prm, 2);
+            using (var setup = new SetupForm(prm, "RATE"))
+            {
+                GridItem oscillator = (GridItem)typeof(SetupForm).GetMethod("getGridItem", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(setup, new object[] { "SupplyOscllatorProperty" });
+                GridItem row = oscillator.GridItems.Cast<GridItem>().First(i => i.PropertyDescriptor.Name == "MultipleRate");
+                var rates = row.PropertyDescriptor.Converter.GetStandardValues((ITypeDescriptorContext)row).Cast<string>();
+                Assert.Equal(new[] { flow == 1 ? "1.0" : "16", rate }, rates);
+
+                row.PropertyDescriptor.SetValue(oscillator.Value, rate);
+                PropertyHolder holder = (PropertyHolder)((PropertyGrid)setup.Controls.Find("setupPropertyGrid", true)[0]).SelectedObject;
+                SetupInfo read = SetupInfoFactroty.Instance.CreateInstance(prm, holder.ToByteArray());
+                Assert.Equal(multi, (byte)read.SETFile.GetType().GetProperty("Multi").GetValue(read.SETFile));
+                Assert.Equal(rate, ((SupplyOscllator)read.PropertyHolder.GetType().GetProperty("SupplyOscllatorProperty").GetValue(read.PropertyHolder)).MultipleRate);
+            }
+        }
+
+        // Old flow: the saved STable is the parameter file's K table of the voltage mode, and a
+        // setting file that fails to load is reported, not left half loaded.
+        [Fact]
+        public void OldFlowSavesTheKTableOfItsVoltageModeAndReportsAFailedLoad()
+        {
+            byte[] prm = BuildPrm(3);
+            for (int i = 0; i < 0x104; i++)
+            {
+                prm[0x21C0 + i] = (byte)(i + 1);
+            }
+            BitConverter.GetBytes(CrcCalculation.CalculateFileCrc(prm)).CopyTo(prm, 2);
+            PropertyHolderCALVILOR holder = (PropertyHolderCALVILOR)SetupInfoFactroty.Instance.CreateInstance(prm, "KTABLE").PropertyHolder;
+            foreach (WideVoltageMode mode in new[] { WideVoltageMode.Normal, WideVoltageMode.WideVoltage })
+            {
+                holder.WideVoltageMode = mode;
+                SETFileCALVILOR read = (SETFileCALVILOR)SetupInfoFactroty.Instance.CreateInstance(prm, holder.ToByteArray()).SETFile;
+                Assert.Equal(prm.Skip(mode == WideVoltageMode.Normal ? 0x21C0 : 0x2242).Take(0x82), read.STable);
+            }
+
+            byte[] set = holder.ToByteArray();
+            set[0xC9] = 40;                                 // SigNo: no such device
+            Assert.ThrowsAny<Exception>(() => SetupInfoFactroty.Instance.CreateInstance(prm, set));
+        }
+
+        // Setup's OK refuses a reset vector outside the flash (MEMSIZE 0x8000 bytes).
+        [Fact]
+        public void ResetVectorMustLieInsideTheFlash()
+        {
+            byte[] prm = BuildPrm(3);
+            prm[0x35] = (byte)SeType.TYPE_3;
+            BitConverter.GetBytes(CrcCalculation.CalculateFileCrc(prm)).CopyTo(prm, 2);
+            using (var setup = new SetupForm(prm, "VECTOR"))
+            {
+                var holder = (PropertyHolderCALVILOR)((PropertyGrid)setup.Controls.Find("setupPropertyGrid", true)[0]).SelectedObject;
+                MethodInfo check = typeof(SetupForm).GetMethod("checkResetVector", BindingFlags.NonPublic | BindingFlags.Instance);
+                holder.ResetVector = "7FFF";
+                Assert.True((bool)check.Invoke(setup, null));
+                holder.ResetVector = "8000";
+                Assert.False((bool)check.Invoke(setup, null));
+            }
         }
 
         [Fact]
