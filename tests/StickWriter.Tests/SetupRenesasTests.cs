@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using Soldevan.StickWriter;
 using Soldevan.StickWriter.HexFileManagement;
@@ -92,6 +93,50 @@ namespace StickWriter.Tests
             Assert.Equal(HexFileSaveSlotNo.Slot1, read.GetDataFlashUseHexFileSlotNo());
             Assert.Equal(0x8000u, read.GetPMemSize());
             Assert.Equal(0x1000u, read.GetDMemSize());
+        }
+
+        // Block mode on a device whose program blocks are 2-5 (0x1000 bytes each): moving one end
+        // past the other makes the other end follow to the same block.
+        [Fact]
+        public void ProgramAreaEndsFollowEachOtherByBlockNumber()
+        {
+            byte[] prm = BuildPrm(1, 2, 0x20);
+            new byte[] { 2, 5, 6, 7 }.CopyTo(prm, 128 + 68);      // PSB, PEB, DSB, DEB
+            for (int i = 0; i < 8; i++)
+            {
+                BitConverter.GetBytes((uint)i * 0x1000).CopyTo(prm, 6432 + i * 4);
+                BitConverter.GetBytes((uint)i * 0x1000 + 0xFFF).CopyTo(prm, 10528 + i * 4);
+            }
+            BitConverter.GetBytes(CrcCalculation.CalculateFileCrc(prm)).CopyTo(prm, 2);
+            var holder = (PropertyHolderGenericBoot)SetupInfoFactroty.Instance.CreateInstance(prm, "BLOCKS").PropertyHolder;
+            holder.Mod = OperationAreaType.Block;
+            OperationModeRenesas area = holder.OperationModeParameterArea;
+            var blocks = area.GetStartBlockCollection(1);
+
+            area.End = blocks[0];
+            area.Start = blocks[1];
+            Assert.Equal(blocks[1], area.End);
+            area.Start = blocks[2];
+            Assert.Equal(blocks[2], area.End);
+            area.End = blocks[0];
+            Assert.Equal(blocks[0], area.Start);
+            area.End = blocks[1];
+            SETFileRenesas read = (SETFileRenesas)SetupInfoFactroty.Instance.CreateInstance(prm, holder.ToByteArray()).SETFile;
+            Assert.Equal(new uint[] { 0x2000, 0x3FFF }, read.GetAddressList().Take(2));
+        }
+
+        // An RX24U parameter file (all-erase ID 0x03) gives the setting file an extended block
+        // table, which the file's CRC covers.
+        [Fact]
+        public void Rx24uSettingFilePassesItsOwnCrcCheck()
+        {
+            byte[] prm = BuildPrm(1, 2, 0x20);
+            prm[64 + 48] = 0x03;
+            new byte[] { 0, 0, 1, 0, 2, 0, 3, 0, 0, 0, 0 }.CopyTo(prm, 128 + 68);  // 16-bit PSB, PEB, DSB, DEB
+            BitConverter.GetBytes(0x2FFFFu).CopyTo(prm, 10528 + 256 * 4);          // a block of the second group
+            BitConverter.GetBytes(CrcCalculation.CalculateFileCrc(prm)).CopyTo(prm, 2);
+            byte[] set = SetupInfoFactroty.Instance.CreateInstance(prm, "RX24U").PropertyHolder.ToByteArray();
+            Assert.True(SettingFileManager.CrcCheck(set));
         }
     }
 }

@@ -82,12 +82,12 @@ namespace Soldevan.StickWriter.Setup.Renesas
                         this.start = value;
                         this.startBlockNo = this.GetBlockNoExtraction(this.start);
                         // The end is pushed up to the new start through the End setter, so start
-                        // never exceeds end. The list index equals the block number because the
-                        // lists start at relative 0.
+                        // never exceeds end. The list index is the block number less the list's
+                        // first block number, which is the device's PSB for the program list.
                         if ( this.startBlockNo > this.endBlockNo)
                         {
                             ReadOnlyCollection<string> tEnd = GetEndBlockCollection(1);
-                            this.End = tEnd[this.startBlockNo];
+                            this.End = tEnd[this.startBlockNo - this.GetBlockNoExtraction( tEnd[0] )];
                         }
                     }
                 }
@@ -136,7 +136,7 @@ namespace Soldevan.StickWriter.Setup.Renesas
                         if ( this.endBlockNo < this.startBlockNo)
                         {
                             ReadOnlyCollection<string> tStart = GetStartBlockCollection(1);
-                            this.Start = tStart[this.endBlockNo];
+                            this.Start = tStart[this.endBlockNo - this.GetBlockNoExtraction( tStart[0] )];
                         }
                     }
                 }

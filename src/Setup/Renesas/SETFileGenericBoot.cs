@@ -1076,6 +1076,21 @@ namespace Soldevan.StickWriter.Setup.Renesas
 
             writeFamilyFields(result);
 
+            // The upper half of blockAddr goes to the extended table only for this all-erase ID.
+            // It is written before the CRC step, so the stored checksum covers it.
+            if (allEraseId[0] == ALL_ERASE_ID_RX24U)
+            {
+                for (int count = 0; count < NUMBER_OF_BLOCK_ADDRESS; count++)
+                {
+                    byte[] temp = BitConverter.GetBytes(blockAddr[count + NUMBER_OF_BLOCK_ADDRESS]);
+
+                    result[INDEX_BLOCK_EXTEND_ADDRESS + (count * 4)] = temp[0];
+                    result[INDEX_BLOCK_EXTEND_ADDRESS + (count * 4) + 1] = temp[1];
+                    result[INDEX_BLOCK_EXTEND_ADDRESS + (count * 4) + 2] = temp[2];
+                    result[INDEX_BLOCK_EXTEND_ADDRESS + (count * 4) + 3] = temp[3];
+                }
+            }
+
             //Calculation and set CRC value
             this.SCrc = CrcCalculation.CalculateFileCrc(result);
             result[INDEX_SCRC] = (byte)SCrc;
@@ -1092,23 +1107,6 @@ namespace Soldevan.StickWriter.Setup.Renesas
             else
             {
                 result[SC_MODE_INDEX] = 0;
-            }
-
-            // The upper half of blockAddr goes to the extended table only for this all-erase ID,
-            // and it is written after the CRC has been computed, so these bytes are not covered by
-            // the stored checksum. Moving this block above the CRC step would change the checksum
-            // every file carries.
-            if (allEraseId[0] == ALL_ERASE_ID_RX24U)
-            {
-                for (int count = 0; count < NUMBER_OF_BLOCK_ADDRESS; count++)
-                {
-                    byte[] temp = BitConverter.GetBytes(blockAddr[count + NUMBER_OF_BLOCK_ADDRESS]);
-
-                    result[INDEX_BLOCK_EXTEND_ADDRESS + (count * 4)] = temp[0];
-                    result[INDEX_BLOCK_EXTEND_ADDRESS + (count * 4) + 1] = temp[1];
-                    result[INDEX_BLOCK_EXTEND_ADDRESS + (count * 4) + 2] = temp[2];
-                    result[INDEX_BLOCK_EXTEND_ADDRESS + (count * 4) + 3] = temp[3];
-                }
             }
 
             // SC Byte
