@@ -196,8 +196,8 @@ namespace Soldevan.StickWriter.Setup
                     {
                         // The last byte written is at address + size - 1. For example, address
                         // 0x1FFE with size 4 ends at 0x2001. A flat range checks only this end
-                        // against PMEMSIZE.
-                        if (calvilorSetting.PMEMSIZE < (address + size - 1))
+                        // against PMEMSIZE, a byte count, so the end must lie below it.
+                        if (calvilorSetting.PMEMSIZE <= (address + size - 1))
                         {
                             isSerialErr = true;
                         }
@@ -247,7 +247,7 @@ namespace Soldevan.StickWriter.Setup
                     // フラットレンジ
                     if ((int)calvilorSetting.MOD == 0)  
                     {
-                        if (calvilorSetting.MEMSIZE < (address + size - 1))           
+                        if (calvilorSetting.MEMSIZE <= (address + size - 1))           
                         {
                             isSerialErr = true;
                         }

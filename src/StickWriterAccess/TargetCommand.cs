@@ -77,10 +77,13 @@ namespace Soldevan.StickWriter.StickWriterAccess
                         addressList.Add(new KeyValuePair<UInt32, UInt32>(fileData.SBADD, fileData.EBADD));
                         flashMem = fileData.PMEMSIZE;
 
-						// In flow F with MOD 0 the data flash size is added to the total, but only
-						// the SBADD..EBADD range goes into addressList, so addresses in data flash
-						// never match a range.
+						// In flow F with MOD 0 the data flash size is added to the total, and its
+						// DSBADD..DEBADD range goes into addressList when the device has data flash.
 						flashMem += fileData.DMEMSIZE;
+						if (fileData.DMEMSIZE > 0)
+						{
+							addressList.Add(new KeyValuePair<UInt32, UInt32>(fileData.DSBADD, fileData.DEBADD));
+						}
                     }
                     else
                     {

@@ -129,6 +129,53 @@ namespace StickWriter.Tests
             }
         }
 
+        // Flow E in Chip mode (PMEMSIZE 0x8000): a serial whose last byte lies past the flash is
+        // refused with a message, one that ends on the last byte is written.
+        [Fact]
+        public void SerialEpvOnAFlatRangeStaysInsideTheFlash()
+        {
+            Store(SetupCalvilorTests.BuildPrm(5), SetSlot + 1, "FLOWE");
+            var option = new OptionObject { SerialAddress = 0x7FFD, SerialSize = 4, SerialNo = 0x1234, SerialAlgorithm = 0 };
+            string message = null;
+            using (var form = new SerialNumberedEPVForm())
+            using (var timer = new Timer { Interval = 100 })
+            {
+                form.OptionData = option;
+                form.Show();
+                MethodInfo epv = typeof(SerialNumberedEPVForm).GetMethod("epvButtonClick", BindingFlags.NonPublic | BindingFlags.Instance);
+                // the message box is closed as soon as it shows
+                timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList().ForEach(f => { message = f.Text; f.Close(); });
+                timer.Start();
+                epv.Invoke(form, new object[] { null, EventArgs.Empty });
+                Assert.Equal(StickWriterMessageResources.MessageBoxTitleWarning, message);
+                Assert.Equal(0x1234u, option.SerialNo);
+
+                ((TextBox)form.Controls.Find("addressTextBox", true)[0]).Text = "7FFC";
+                RunWorker(() => epv.Invoke(form, new object[] { null, EventArgs.Empty }));
+                Assert.Equal(0x1235u, option.SerialNo);
+            }
+            Clear(SetSlot + 1);
+        }
+
+        // Flow F in Chip mode with data flash (0x8000 + 0x1000 bytes): the progress goes on
+        // through the data flash; its middle is 94%.
+        [Fact]
+        public void ChipModeProgressCountsTheDataFlash()
+        {
+            Store(SetupCalvilorTests.WithDataFlash(SetupCalvilorTests.BuildPrm(6)), SetSlot + 1, "DATA");
+            TraceLog.Instance.Enabled = true;
+            try
+            {
+                Assert.Equal(StickwriterResult.NormalEnd, Run(TargetCommandCode.Program));
+                Assert.Contains(trace, t => t != null && t.StartsWith("Progress: 094%"));
+            }
+            finally
+            {
+                TraceLog.Instance.Enabled = false;
+                Clear(SetSlot + 1);
+            }
+        }
+
         [Fact]
         public void SecurityAndSignatureReportToTheTrace()
         {
