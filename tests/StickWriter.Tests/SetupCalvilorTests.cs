@@ -11,6 +11,9 @@ using Xunit;
 
 namespace StickWriter.Tests
 {
+    // With the device tests: the property holders are singletons, and forms are made on one
+    // thread at a time.
+    [Collection("Device")]
     public class SetupCalvilorTests
     {
         // Parameter file of one Calvilor flow (byte 0x30): one device "R5F10TEST" of 32 program

@@ -10,6 +10,8 @@ using Xunit;
 
 namespace StickWriter.Tests
 {
+    // With the device tests: the property holders are singletons.
+    [Collection("Device")]
     public class SetupRenesasTests
     {
         // Parameter file of one Renesas kind: byte 0 = format (2 marks generic boot mode 2),
