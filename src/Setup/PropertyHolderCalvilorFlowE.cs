@@ -1616,10 +1616,9 @@ namespace Soldevan.StickWriter.Setup
             {
                 this.settingFile.DataMemBlock[i] = 0;
             }
-            int length1 = dmBlock;
 
             // Copying in setting file
-            for (int i = 0; i < length1; i++)
+            for (int i = 0; i < dmBlock; i++)
             {
                 this.settingFile.DataMemBlock[i] = dmUintArray[i + dmMemBo];
             }

@@ -1717,12 +1717,12 @@ namespace Soldevan.StickWriter.Setup
 				{
 					this.dataStartBlock = 0x00;
 					this.dataEndBlock = (ushort)(this.paramData.SignatureSetting[sigNumber].DBLOCK - 1);
+					this.dataMemoryBlockTableOffset = this.paramData.SignatureSetting[sigNumber].DMEMBO;
 					// The data start address is counted back from the end of the last data block
 					// (from DMEMBO) by the memory size. For example, an end of 0x0F1FFF with size
 					// 0x1000 gives 0x0F1000.
-					this.dataStartAddress = this.paramData.DataMemoryBlock[this.paramData.SignatureSetting[sigNumber].DMEMBO + this.dataEndBlock] - (uint)this.dataMemorySize + 1;
+					this.dataStartAddress = this.paramData.DataMemoryBlock[this.dataMemoryBlockTableOffset + this.dataEndBlock] - (uint)this.dataMemorySize + 1;
 					this.dataBlock = this.paramData.SignatureSetting[sigNumber].DBLOCK;
-					this.dataMemoryBlockTableOffset = this.paramData.SignatureSetting[sigNumber].DMEMBO;
 
 					this.startDataBlockAddress = this.paramData.DataMemoryBlock[this.dataMemoryBlockTableOffset + this.dataStartBlock] - BLOCK_MEMSIZE;
 					this.endDataBlockAddress = this.paramData.DataMemoryBlock[this.dataMemoryBlockTableOffset + this.dataEndBlock];

@@ -1184,12 +1184,12 @@ namespace Soldevan.StickWriter.Setup
                 {
                     dataStartBlock = 0;
                     dataEndBlock = (ushort)(paramData.SignatureSetting[signatureIndex].DBLOCK - 1);
+                    dataMemoryBlockTableOffset = paramData.SignatureSetting[signatureIndex].DMEMBO;
                     // The start address is the table entry for the last data block, counted from
                     // DMEMBO, minus the data size plus one. For example, 0x000F1FFF - 0x2000 + 1 =
                     // 0x000F0000.
-                    dataStartAddress = paramData.DataMemoryBlock[paramData.SignatureSetting[signatureIndex].DMEMBO + dataEndBlock] - (uint)dataMemorySize + 1;
+                    dataStartAddress = paramData.DataMemoryBlock[dataMemoryBlockTableOffset + dataEndBlock] - (uint)dataMemorySize + 1;
                     dataBlock = paramData.SignatureSetting[signatureIndex].DBLOCK;
-                    dataMemoryBlockTableOffset = paramData.SignatureSetting[signatureIndex].DMEMBO;
                 }
                 else
                 {
