@@ -1108,7 +1108,7 @@ namespace Soldevan.StickWriter.StickWriterAccess
 			// reset only after the callback returns.
 			callBackMethod(ThreadResult, receiveData);
 			DisplayProgressReset();
-			TraceLog.Instance.Add("Command: " + this.commandName + " Completion ");
+			TraceLog.Instance.Add("Command: " + this.commandName + (TargetCommandResult.StickWriterResult == StickwriterResult.NormalEnd ? " Completion " : " failure "));
 		}
 	}
 	#endregion TargetReadCommand

@@ -186,6 +186,11 @@ namespace StickWriter.Tests
                 Assert.Contains(">Security : OK", trace);
                 Assert.Equal("Signature Completion", Click("signatureMenuItemClick"));
                 Assert.Contains(">Signature : OK", trace);
+
+                // the secured target refuses the read, and the trace says so
+                Work(StickwriterAccess.Instance.DeveiceRead, Path.Combine(folder, "read.s"));
+                Assert.Equal(StickwriterResult.TargetError, TargetCommandResult.StickWriterResult);
+                Assert.Contains("Command: " + StickWriterMessageResources.ProgressReadCommand + " failure ", trace);
             }
             finally
             {
